@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GAMECharacterChanger : MonoBehaviour {
+    void Start () {
+    }
+
+    void UpdateChar () {
+
+    }
+}

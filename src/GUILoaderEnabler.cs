@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GUILoaderEnabler : MonoBehaviour {
+    void Start () {
+    }
+
+    void Update () {
+    }
+}

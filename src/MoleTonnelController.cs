@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class MoleTonnelController : MonoBehaviour {
+
+	public GameObject[] tonnels;
+	
+	public int count;
+	
+	public GameObject sample;
+
+	/// <summary>
+	/// Creates count inactive copies of sample at load.
+	/// </summary>
+	private void Awake() {
+		for (int i = 0; i < count; i++) {
+			GameObject tonnel = (GameObject)GameObject.Instantiate(sample);
+			tonnel.SetActive(false);
+		}
+	}
+}

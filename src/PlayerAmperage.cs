@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty marker type. CharacterStockController assigns one per body type to characters.
+/// </summary>
+public class PlayerAmperage : MonoBehaviour {
+}
