@@ -53,7 +53,7 @@ public class CharacterStockController : MonoBehaviour {
 				}
 			}
 			//set Lock
-			chars[i].lockType = chars[i].body == null ? Character.LockType.Unlock : Character.LockType.Locked;
+			chars[i].lockType = chars[i].body == null ? Character.LockType.Open : Character.LockType.Locked;
 		}
 	}
 

@@ -31,7 +31,7 @@ public class GUISoomlaInitializator : MonoBehaviour
 	public void onInviteFinished(Provider provider, string requestId, List<string> invitedIds, string userPayload)
 	{
 		Debug.LogError("Soomla SocialActionComplete");		
-		if(invitedIds.Capacity > 4 && StoreInventory.GetItemBalance("user_has_invited")<0)
+		if(invitedIds.Capacity > 4 && StoreInventory.GetItemBalance("user_has_invited")==0)
 		{
 			AnalyticsManager.InviteFriend(provider.ToString());
 			AddMoney(100);

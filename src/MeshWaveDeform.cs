@@ -186,3 +186,11 @@ public class MeshWaveDeform : MonoBehaviour {
 	
 
 }
+
+[System.Serializable]
+public class VertexInspector {
+	public float dimension;
+	public float timeShift;
+	public float period;
+	public float amplitude;
+}

@@ -9,12 +9,14 @@ public class MoleTonnelController : MonoBehaviour {
 	public GameObject sample;
 
 	/// <summary>
-	/// Creates count inactive copies of sample at load.
+	/// Creates count inactive copies of sample at load: the pool in tonnels that moles lay.
 	/// </summary>
 	private void Awake() {
+		tonnels = new GameObject[count];
 		for (int i = 0; i < count; i++) {
 			GameObject tonnel = (GameObject)GameObject.Instantiate(sample);
 			tonnel.SetActive(false);
+			tonnels[i] = tonnel;
 		}
 	}
 }

@@ -151,6 +151,7 @@ public class PrizeController : MonoBehaviour
         // The character is granted before the animation finishes, so leaving early still keeps the
         // prize.
         CSC.WinChar(ownedChar);
+        GooglePlayManager.AddCatched("achievement_char_win", 1);
         SetPrefab();
         AnalyticsManager.FreeCharacter(CSC.chars[ownedChar].name);
     }

@@ -57,7 +57,7 @@ public class SoomlaHelper: MonoBehaviour
 	/* get item balance */
 	public static int GetBalance(string id = "shell_currency")
 	{
-		return 8217;
+		return StoreInventory.GetItemBalance(id);
 	}
 
 	void Start()

@@ -106,3 +106,9 @@ public class Updatable : MonoBehaviour
         component.method.Invoke(component.component, deltaTime);
     }
 }
+
+public class UpdatableMethod
+{
+    public Component component;
+    public MethodInfo method;
+}

@@ -15,3 +15,11 @@ public class tool_TodoList : MonoBehaviour
     }
 
 }
+
+[System.Serializable]
+public class task
+{
+    public string setName;
+    public string text;
+    public bool isShow;
+}

@@ -1,0 +1,175 @@
+// The host's part: registers the scenes, starts the time-server stand-in on loopback, loads Menu and
+// runs the typed commands of the README, one a line, until quit or the end of input.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Soomla.Store;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Start();
+		string line;
+		while (!Engine.Quit && (line = Console.ReadLine()) != null)
+		{
+			Console.Write(Run(line));
+		}
+		TimeApi.TimeServer.Stop();
+	}
+
+	/// <summary>What the engine and a device do before the first frame.</summary>
+	public static void Start()
+	{
+		Engine.MapHost("www.timeapi.org", "127.0.0.1:" + TimeApi.TimeServer.Start());
+		Scenes.Register();
+		Engine.Load("Menu");
+	}
+
+	/// <summary>Runs one command and returns what it prints.</summary>
+	public static string Run(string line)
+	{
+		string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0)
+		{
+			return string.Empty;
+		}
+		switch (a[0])
+		{
+			case "frames":
+				Frames(int.Parse(a[1]));
+				break;
+			case "wait":
+				Frames((int)Math.Ceiling(Number(a[1]) * 30));
+				break;
+			case "tap":
+				tk2dUIItem item = Item(a[1]);
+				if (item == null)
+				{
+					return "no button " + a[1] + "\n";
+				}
+				if (!Live(item))
+				{
+					return a[1] + " is not live\n";
+				}
+				item.Click();
+				Engine.Frame();
+				break;
+			case "drag":
+				tk2dUIItem dragged = Item(a[1]);
+				if (dragged == null)
+				{
+					return "no button " + a[1] + "\n";
+				}
+				Vector2 from = new Vector2(Screen.width / 2f, Screen.height / 2f);
+				Vector2 by = new Vector2(Number(a[2]), Number(a[3]));
+				dragged.Press(from);
+				for (int i = 1; i <= 5; i++)
+				{
+					Engine.Frame();
+					dragged.Move(from + by * (i / 5f));
+				}
+				Engine.Frame();
+				dragged.Release();
+				Engine.Frame();
+				break;
+			case "touch":
+				Engine.Touch(Number(a[1]), Number(a[2]));
+				break;
+			case "release":
+				Engine.Release();
+				break;
+			case "key":
+				Engine.Press((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true));
+				Engine.Frame();
+				break;
+			case "collide":
+			case "trigger":
+			case "part":
+				GameObject first = GameObject.Find(a[1]), second = GameObject.Find(a[2]);
+				if (first == null || second == null)
+				{
+					return "no object " + (first == null ? a[1] : a[2]) + "\n";
+				}
+				if (a[0] == "collide") Engine.Collide(first, second);
+				else if (a[0] == "trigger") Engine.Trigger(first, second);
+				else Engine.Separate(first, second);
+				break;
+			case "move":
+				GameObject moved = GameObject.Find(a[1]);
+				if (moved == null)
+				{
+					return "no object " + a[1] + "\n";
+				}
+				moved.transform.position = new Vector3(Number(a[2]), Number(a[3]), moved.transform.position.z);
+				break;
+			case "show":
+				return Show();
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				return "unknown command: " + a[0] + "\n";
+		}
+		return string.Empty;
+	}
+
+	static void Frames(int count)
+	{
+		for (int i = 0; i < count && !Engine.Quit; i++)
+		{
+			Engine.Frame();
+		}
+	}
+
+	static float Number(string text)
+	{
+		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	static tk2dUIItem Item(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		return go == null ? null : go.GetComponent<tk2dUIItem>();
+	}
+
+	static bool Live(tk2dUIItem item)
+	{
+		Collider collider = item.GetComponent<Collider>();
+		return collider == null || collider.enabled;
+	}
+
+	static string Show()
+	{
+		StringBuilder text = new StringBuilder("scene " + Application.loadedLevelName + "\n");
+		foreach (GameObject go in Engine.Objects.Where(o => o.transform.parent == null && o.activeSelf))
+		{
+			Tree(text, go.transform, 1);
+		}
+		foreach (tk2dUIItem item in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<tk2dUIItem>()).Where(i => i != null))
+		{
+			text.Append("button " + item.name + (Live(item) ? string.Empty : " (not live)") + "\n");
+		}
+		foreach (tk2dTextMesh mesh in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<tk2dTextMesh>()).Where(t => t != null))
+		{
+			text.Append("text " + mesh.name + ": " + mesh.text + "\n");
+		}
+		int coins = SoomlaStore.Initialized ? StoreInventory.GetItemBalance("shell_currency") : 0;
+		text.Append("coins " + coins + ", points " + (int)PlayerController.Points + "\n");
+		return text.ToString();
+	}
+
+	static void Tree(StringBuilder text, Transform t, int depth)
+	{
+		text.Append(new string(' ', depth * 2) + t.name + "\n");
+		for (int i = 0; i < t.childCount; i++)
+		{
+			if (t.GetChild(i).gameObject.activeSelf)
+			{
+				Tree(text, t.GetChild(i), depth + 1);
+			}
+		}
+	}
+}

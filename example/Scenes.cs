@@ -1,0 +1,126 @@
+// The host's part that the engine's scene files would hold: the objects of the Menu and Game
+// scenes (and a Tools scene for the editor tools), with blank placeholders for the art. Each scene
+// is built in parts, one file each (Scenes.*.cs).
+using System.Linq;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void Register()
+	{
+		Engine.AddScene("Menu", Menu);
+		Engine.AddScene("Game", Game);
+		Engine.AddScene("Tools", ToolsScene);
+	}
+
+	static void Menu()
+	{
+		Stock();
+		Obj("Store").AddComponent<SoomlaHelper>();
+		Obj("FirstLaunch").AddComponent<MENUCheckFirstLaunch>();
+		Obj("CharCounter").AddComponent<SoomlaCharCounter>();
+		MenuWindows();
+	}
+
+	static void Game()
+	{
+		Stock();
+		Obj("Store").AddComponent<SoomlaHelper>();
+		GameRun();
+		GameObstacles();
+		GameMenus();
+		GamePrize();
+	}
+
+	static void ToolsScene()
+	{
+		Tools();
+	}
+
+	static partial void MenuWindows();
+	static partial void GameRun();
+	static partial void GameObstacles();
+	static partial void GameMenus();
+	static partial void GamePrize();
+	static partial void Tools();
+
+	/// <summary>A new scene object, under parent when one is given.</summary>
+	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+		{
+			go.transform.parent = parent.transform;
+		}
+		go.transform.localPosition = new Vector3(x, y, 0);
+		return go;
+	}
+
+	/// <summary>A button: a live collider and a tk2dUIItem that sends method to target on a click.</summary>
+	public static tk2dUIItem Button(string name, GameObject parent, Component target, string method)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<BoxCollider>();
+		tk2dUIItem item = go.AddComponent<tk2dUIItem>();
+		item.sendMessageTarget = target == null ? null : target.gameObject;
+		item.SendMessageOnClickMethodName = method;
+		return item;
+	}
+
+	public static tk2dTextMesh Text(string name, GameObject parent)
+	{
+		return Obj(name, parent).AddComponent<tk2dTextMesh>();
+	}
+
+	/// <summary>Any object of the scene being built, active or not.</summary>
+	public static GameObject Find(string name)
+	{
+		return Engine.Objects.FirstOrDefault(o => o.name == name);
+	}
+
+	/// <summary>A blank prefab carrying T and a sprite.</summary>
+	public static T Prefab<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<tk2dSprite>();
+		T component = go.AddComponent<T>();
+		Engine.Asset(go);
+		return component;
+	}
+
+	/// <summary>The characters, the same in both scenes and in the store's goods.</summary>
+	public static CharacterStockController Stock()
+	{
+		CharacterStockController stock = Obj("CharacterStock").AddComponent<CharacterStockController>();
+		stock.sprite = stock.gameObject.AddComponent<tk2dSprite>();
+		stock.humanAmperage = Prefab<PlayerAmperage>("HumanAmperage");
+		stock.humanSkeleton = Prefab<PlayerSkeleton>("HumanSkeleton");
+		stock.fishAmperage = Prefab<PlayerAmperage>("FishAmperage");
+		stock.fishSkeleton = Prefab<PlayerSkeleton>("FishSkeleton");
+		stock.chars = new[]
+		{
+			MakeChar("DIGGER", Soomla.Store.WaterfallAssets.DIGGER_ITEM_ID, Character.LockType.Open, Character.SkeletonType.Human, Character.SymbolType.Human, stock),
+			MakeChar("FISH", Soomla.Store.WaterfallAssets.FISH_ITEM_ID, Character.LockType.Open, Character.SkeletonType.Fish, Character.SymbolType.Fish, stock),
+			MakeChar("ROBOT", Soomla.Store.WaterfallAssets.ROBOT_ITEM_ID, Character.LockType.Open, Character.SkeletonType.Human, Character.SymbolType.Robot, stock),
+			MakeChar("WIZARD", Soomla.Store.WaterfallAssets.WIZARD_ITEM_ID, Character.LockType.Locked, Character.SkeletonType.Human, Character.SymbolType.Wizard, stock),
+		};
+		return stock;
+	}
+
+	static Character MakeChar(string name, string id, Character.LockType lockType, Character.SkeletonType bodyType, Character.SymbolType symbol, CharacterStockController stock)
+	{
+		Character c = new Character();
+		c.name = name;
+		c.id = id;
+		c.lockType = lockType;
+		c.bodyType = bodyType;
+		c.symbolType = symbol;
+		c.spriteInCollection = (int)symbol;
+		c.body = Prefab<PlayerBody>(name + "Body");
+		c.animatedPrefub = Prefab<tk2dSpriteAnimator>(name + "Animated").gameObject;
+		c.amperage = bodyType == Character.SkeletonType.Fish ? stock.fishAmperage : stock.humanAmperage;
+		c.skeleton = bodyType == Character.SkeletonType.Fish ? stock.fishSkeleton : stock.humanSkeleton;
+		c.buyType = Character.BuyType.Donut;
+		return c;
+	}
+}
