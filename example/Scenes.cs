@@ -15,8 +15,7 @@ public static partial class Scenes
 
 	static void Menu()
 	{
-		Stock();
-		Obj("Store").AddComponent<SoomlaHelper>();
+		Services();
 		Obj("FirstLaunch").AddComponent<MENUCheckFirstLaunch>();
 		Obj("CharCounter").AddComponent<SoomlaCharCounter>();
 		MenuWindows();
@@ -24,8 +23,7 @@ public static partial class Scenes
 
 	static void Game()
 	{
-		Stock();
-		Obj("Store").AddComponent<SoomlaHelper>();
+		Services();
 		GameRun();
 		GameObstacles();
 		GameMenus();
@@ -35,6 +33,38 @@ public static partial class Scenes
 	static void ToolsScene()
 	{
 		Tools();
+	}
+
+	/// <summary>
+	/// What both scenes hold: the characters, the store's helper, the cameras, sound, sign-in,
+	/// analytics and the error pop-up (outside the UI camera, so window switches leave it be).
+	/// </summary>
+	static void Services()
+	{
+		Stock();
+		Obj("Store").AddComponent<SoomlaHelper>();
+		GameObject main = Obj("MainCamera");
+		main.tag = "MainCamera";
+		main.AddComponent<Camera>().orthographicSize = 6.4f;
+		Obj("UICamera").tag = "UICamera";
+		Find("UICamera").AddComponent<Camera>().orthographicSize = 6.4f;
+		GameObject sfx = Obj("Sfx");
+		sfx.AddComponent<AudioSource>();
+		sfx.AddComponent<GAMESfxController>();
+		Obj("PlayGames").AddComponent<GooglePlayManager>();
+		Obj("Analytics").AddComponent<FlurryAnalytics>();
+
+		GUIErrorMessage error = Obj("ErrorPopup").AddComponent<GUIErrorMessage>();
+		error.message = Obj("ErrorMessage", error.gameObject);
+		error.text = Text("ErrorText", error.message);
+		error.head = Text("ErrorHead", error.message);
+		tk2dUIItem commit = Button("ErrorCommit", error.message, null, null);
+		commit.gameObject.AddComponent<tk2dSprite>();
+		commit.gameObject.AddComponent<GUISimpleBroadcastMessage>();
+		commit.sendMessageTarget = commit.gameObject;
+		commit.SendMessageOnClickMethodName = "CALL";
+		error.commit = commit.gameObject.AddComponent<ButtonColorControler>();
+		Button("ErrorClose", error.message, error, "HideMessage");
 	}
 
 	static partial void MenuWindows();
