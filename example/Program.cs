@@ -76,7 +76,7 @@ public static class Program
 				Engine.Frame();
 				break;
 			case "touch":
-				Engine.Touch(Number(a[1]), Number(a[2]));
+				Engine.Touch(Number(a[1]), Number(a[2]), a.Length > 3 ? int.Parse(a[3]) : 0);
 				break;
 			case "release":
 				Engine.Release();
@@ -104,6 +104,9 @@ public static class Program
 					return "no object " + a[1] + "\n";
 				}
 				moved.transform.position = new Vector3(Number(a[2]), Number(a[3]), moved.transform.position.z);
+				break;
+			case "load":
+				Engine.Load(a[1]);
 				break;
 			case "show":
 				return Show();
