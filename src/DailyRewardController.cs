@@ -84,7 +84,7 @@ public class DailyRewardController : MonoBehaviour {
 
 	IEnumerator GetTimeFromServer () 
 	{	
-		www = new WWW("http://www.timeapi.org/utc/now?\\D-\\I:\\M");
+		www = new WWW("http://www.timeapi.org/utc/now?\\D-\\H:\\M");
 		yield return www;
 		if (!www.isDone) {
 			yield break;

@@ -49,7 +49,7 @@ namespace TimeApi
 			}
 		}
 
-		/// <summary>Writes the time in the format's escapes: \D = MM/dd/yy, \I = hour 01-12, \M = minutes;
+		/// <summary>Writes the time in the format's escapes: \D = MM/dd/yy, \H = hour 00-23, \M = minutes;
 		/// every other character is copied. An empty format gives the ISO 8601 form.</summary>
 		private static string Format(DateTime time, string format)
 		{
@@ -66,7 +66,7 @@ namespace TimeApi
 					switch (format[i + 1])
 					{
 						case 'D': field = "MM/dd/yy"; break;
-						case 'I': field = "hh"; break;
+						case 'H': field = "HH"; break;
 						case 'M': field = "mm"; break;
 					}
 				}
@@ -147,6 +147,11 @@ namespace TimeApi
 							status = "200 OK";
 							body = Format(Now(), Uri.UnescapeDataString(query));
 						}
+					}
+					if (status != "200 OK")
+					{
+						// An error answer is a web page, as a web server gives it.
+						body = "<html><body>" + status + ": " + body + "</body></html>";
 					}
 					byte[] content = Encoding.UTF8.GetBytes(body);
 					byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: "

@@ -98,6 +98,7 @@ namespace UnityEngine
 				if (c.destroyed) continue;
 				Type type = c.GetType();
 				MethodInfo one = Find(type, name, 1), none = Find(type, name, 0);
+				if (one != null && value != null && !one.GetParameters()[0].ParameterType.IsInstanceOfType(value)) one = null;
 				MethodInfo m = value != null ? (one ?? none) : (none ?? one);
 				if (m == null) continue;
 				received = true;
