@@ -164,15 +164,15 @@ public static class Program
 		return text.ToString();
 	}
 
-	static void Tree(StringBuilder text, Transform t, int depth)
+	/// <summary>Prints the active hierarchy; a run of same-named siblings is one line with its count.</summary>
+	static void Tree(StringBuilder text, Transform t, int depth, int count = 1)
 	{
-		text.Append(new string(' ', depth * 2) + t.name + "\n");
-		for (int i = 0; i < t.childCount; i++)
+		text.Append(new string(' ', depth * 2) + t.name + (count > 1 ? " x" + count : string.Empty) + "\n");
+		Transform[] children = Enumerable.Range(0, t.childCount).Select(t.GetChild).Where(c => c.gameObject.activeSelf).ToArray();
+		for (int i = 0; i < children.Length; i += count)
 		{
-			if (t.GetChild(i).gameObject.activeSelf)
-			{
-				Tree(text, t.GetChild(i), depth + 1);
-			}
+			count = children.Skip(i).TakeWhile(c => c.name == children[i].name).Count();
+			Tree(text, children[i], depth + 1, count);
 		}
 	}
 }

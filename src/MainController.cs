@@ -25,7 +25,11 @@ public class MainController : MonoBehaviour {
 		isDead = true;
 	}
 
+	/// <summary>
+	/// The run is held as dead until the first Restart has set every part up.
+	/// </summary>
 	private void Start() {
+		isDead = true;
 		updatables = Updatable.All(true);
 		Restartable.Invoke();
 	}
@@ -38,6 +42,7 @@ public class MainController : MonoBehaviour {
 
 	public void Restart() {
 		isDead = false;
+		InGameMenuController.Show(string.Empty);
 		if (isPause) {
 			Pause();
 		}

@@ -260,8 +260,7 @@ public class GameOverTests : SceneTest
 			: Find("Prize").activeSelf ? "Prize"
 			: PlayerController.Points == 0 ? "restart" : "none";
 		Assert.Equal(route, seen);
-		// Nothing hides the window on a restart: it stays up over the new run.
-		Assert.Equal(route == "restart", over && over.gameObject.activeSelf);
+		Assert.False(over && over.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -49,7 +49,7 @@ namespace TimeApi
 			}
 		}
 
-		/// <summary>Writes the time in the format's escapes: \D = MM/dd/yy, \H = hour 00-23, \M = minutes;
+		/// <summary>Writes the time in the format's escapes: \D = MM/dd/yy, \H = hour 00-23, \I = hour 01-12, \M = minutes;
 		/// every other character is copied. An empty format gives the ISO 8601 form.</summary>
 		private static string Format(DateTime time, string format)
 		{
@@ -67,6 +67,7 @@ namespace TimeApi
 					{
 						case 'D': field = "MM/dd/yy"; break;
 						case 'H': field = "HH"; break;
+						case 'I': field = "hh"; break;
 						case 'M': field = "mm"; break;
 					}
 				}
