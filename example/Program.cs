@@ -1,9 +1,12 @@
 // The host's part: registers the scenes, starts the time-server stand-in on loopback, loads Menu and
 // runs the typed commands of the README, one a line, until quit or the end of input.
 using System;
+using System.Collections;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using Soomla.Store;
 using UnityEngine;
 
@@ -15,7 +18,14 @@ public static class Program
 		string line;
 		while (!Engine.Quit && (line = Console.ReadLine()) != null)
 		{
-			Console.Write(Run(line));
+			try
+			{
+				Console.Write(Run(line));
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("bad command: " + line + " (" + (e.InnerException ?? e).Message + ")");
+			}
 		}
 		TimeApi.TimeServer.Stop();
 	}
@@ -31,7 +41,7 @@ public static class Program
 	/// <summary>Runs one command and returns what it prints.</summary>
 	public static string Run(string line)
 	{
-		string[] a = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		string[] a = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
 		if (a.Length == 0)
 		{
 			return string.Empty;
@@ -105,9 +115,21 @@ public static class Program
 				}
 				moved.transform.position = new Vector3(Number(a[2]), Number(a[3]), moved.transform.position.z);
 				break;
+			case "friends":
+				Soomla.Profile.SoomlaProfile.QueueInvitedFriends(a.Skip(1).ToArray());
+				break;
 			case "load":
 				Engine.Load(a[1]);
 				break;
+			case "set":
+			case "get":
+			case "call":
+				GameObject inspected = GameObject.Find(a[1]);
+				if (inspected == null)
+				{
+					return "no object " + a[1] + "\n";
+				}
+				return Inspect(inspected, a[0], a[2], a.Skip(3).ToArray());
 			case "show":
 				return Show();
 			case "quit":
@@ -130,6 +152,62 @@ public static class Program
 	static float Number(string text)
 	{
 		return float.Parse(text, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// The editor's inspector: sets or reads a public field or property, or calls a public method,
+	/// of the first component of go that has it.
+	/// </summary>
+	static string Inspect(GameObject go, string verb, string member, string[] values)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			Type type = c.GetType();
+			if (verb == "call")
+			{
+				MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == member && m.GetParameters().Length == values.Length);
+				if (method == null)
+				{
+					continue;
+				}
+				object result = method.Invoke(method.IsStatic ? null : c, method.GetParameters().Select((p, i) => Value(p.ParameterType, values[i])).ToArray());
+				return method.ReturnType == typeof(void) ? string.Empty : Text(result) + "\n";
+			}
+			FieldInfo field = type.GetField(member);
+			PropertyInfo property = field == null ? type.GetProperty(member) : null;
+			if (field == null && property == null)
+			{
+				continue;
+			}
+			if (verb == "get")
+			{
+				return member + " = " + Text(field != null ? field.GetValue(c) : property.GetValue(c)) + "\n";
+			}
+			object value = Value(field != null ? field.FieldType : property.PropertyType, values[0]);
+			if (field != null) field.SetValue(c, value);
+			else property.SetValue(c, value);
+			return string.Empty;
+		}
+		return go.name + " has no " + member + "\n";
+	}
+
+	/// <summary>A typed value from text: an object's name for a GameObject or component, else the text converted.</summary>
+	static object Value(Type type, string text)
+	{
+		if (type == typeof(GameObject))
+		{
+			return GameObject.Find(text);
+		}
+		if (typeof(Component).IsAssignableFrom(type))
+		{
+			return GameObject.Find(text).GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
+		}
+		return type.IsEnum ? Enum.Parse(type, text, true) : Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+
+	static string Text(object value)
+	{
+		return value is IEnumerable && !(value is string) ? string.Join(", ", ((IEnumerable)value).Cast<object>()) : Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
 	static tk2dUIItem Item(string name)
@@ -158,6 +236,10 @@ public static class Program
 		foreach (tk2dTextMesh mesh in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<tk2dTextMesh>()).Where(t => t != null))
 		{
 			text.Append("text " + mesh.name + ": " + mesh.text + "\n");
+		}
+		foreach (string box in Engine.Gui)
+		{
+			text.Append("gui " + box + "\n");
 		}
 		int coins = SoomlaStore.Initialized ? StoreInventory.GetItemBalance("shell_currency") : 0;
 		text.Append("coins " + coins + ", points " + (int)PlayerController.Points + "\n");

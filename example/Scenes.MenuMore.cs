@@ -84,8 +84,8 @@ public static partial class Scenes
 		rate.starOn = 1;
 		rate.starOff = 0;
 		rate.useMail = true;
-		rate.email = "support@weltalix.com";
-		rate.subject = "Dig or Die feedback";
+		rate.email = "support@example.com";
+		rate.subject = "Game feedback";
 		rate.sprites = new tk2dSprite[5];
 		for (int i = 0; i < 5; i++)
 		{

@@ -139,7 +139,7 @@ public class MenuMoreTests : SceneTest
 		Assert.Contains("design:RateUs:5", GA_Wrapper.Events);
 		Run("tap Star1");
 		Assert.Equal(new[] { 1, 1, 0, 0, 0 }, Enumerable.Range(0, 5).Select(i => Find("Star" + i).GetComponent<tk2dSprite>().spriteId));
-		Assert.True(Logged("OpenURL mailto:support%40weltalix.com?subject=Dig%20or%20Die%20feedback"));
+		Assert.True(Logged("OpenURL mailto:support%40example.com?subject=Game%20feedback"));
 		Find("RateUs").GetComponent<RateUsController>().useMail = false;
 		int urls = Engine.Logs.Count(l => l.Contains("OpenURL"));
 		Run("tap Star0", "tap RateUsClose");
