@@ -1,6 +1,5 @@
 // The Game scene's run: camera, earth, background, walls, water, the player, digging, the in-game
 // display, the pause camera, the tutorial hint and the in-game menu container.
-using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -10,8 +9,7 @@ public static partial class Scenes
 		GameObject main = Find("MainCamera");
 		main.AddComponent<CameraController>();
 		main.AddComponent<CameraEnabler>();
-		main.AddComponent<Updatable>();
-		main.AddComponent<Restartable>();
+		Driven(main);
 		GameObject walls = Obj("Walls", main);
 		walls.AddComponent<WallController>();
 		walls.AddComponent<GAMEClawObstacleAdd>().clip = new AudioClip("claw");
@@ -22,8 +20,7 @@ public static partial class Scenes
 
 		EarthGenerator earth = Obj("Earth").AddComponent<EarthGenerator>();
 		earth.gameObject.AddComponent<EarthPrefab>().prefab = EarthChunk();
-		earth.gameObject.AddComponent<Updatable>();
-		earth.gameObject.AddComponent<Restartable>();
+		Driven(earth.gameObject);
 
 		GameObject quad = Engine.Asset(new GameObject("BackgroundQuad"));
 		quad.AddComponent<MeshRenderer>().sharedMaterial = new Material();
@@ -31,8 +28,7 @@ public static partial class Scenes
 		Set(background, "textures", new Texture[] { new Texture2D(1, 1), new Texture2D(1, 1) });
 		Set(background, "insertion", new Texture2D(1, 1));
 		Set(background, "prefabQuad", quad);
-		background.gameObject.AddComponent<Updatable>();
-		background.gameObject.AddComponent<Restartable>();
+		Driven(background.gameObject);
 
 		GameObject bubble = Obj("Bubble");
 		bubble.AddComponent<MeshRenderer>();
@@ -48,13 +44,11 @@ public static partial class Scenes
 		water.prefab.tag = "Water";
 		water.prefab.AddComponent<Rigidbody2D>();
 		water.prefab.AddComponent<CircleCollider2D>();
-		water.gameObject.AddComponent<Updatable>();
-		water.gameObject.AddComponent<Restartable>();
+		Driven(water.gameObject);
 
 		TouchDigging dig = Obj("Digging").AddComponent<TouchDigging>();
 		dig.stamp = new Texture2D(1, 1);
-		dig.gameObject.AddComponent<Updatable>();
-		dig.gameObject.AddComponent<Restartable>();
+		Driven(dig.gameObject);
 
 		AnimationTutorial tutorial = Obj("Tutorial").AddComponent<AnimationTutorial>();
 		tutorial.hand = Obj("Hand", tutorial.gameObject);
@@ -97,6 +91,13 @@ public static partial class Scenes
 		go.AddComponent<Restartable>();
 	}
 
+	/// <summary>Hands go's Refresh methods to MainController and its Restart to Restartable.Invoke.</summary>
+	static void Driven(GameObject go)
+	{
+		go.AddComponent<Updatable>();
+		go.AddComponent<Restartable>();
+	}
+
 	/// <summary>The earth chunk prefab: a destructible sprite 7.2 units square with its ground texture.</summary>
 	static GameObject EarthChunk()
 	{
@@ -111,11 +112,5 @@ public static partial class Scenes
 		ground.AddComponent<SpriteRenderer>().sharedMaterial = new Material();
 		ground.AddComponent<GroundTexture>();
 		return chunk;
-	}
-
-	/// <summary>Sets a script's private serialized field, as the scene file would.</summary>
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 }

@@ -11,9 +11,7 @@ public static partial class Scenes
 		GameObject claw = Obj("Claw", Find("Walls"), 0, 5.9f);
 		claw.AddComponent<BoxCollider2D>();
 		claw.AddComponent<tk2dSprite>();
-		tk2dSpriteAnimation clips = claw.AddComponent<tk2dSpriteAnimation>();
-		clips.clips = new[] { new tk2dSpriteAnimationClip { name = "Claw" }, new tk2dSpriteAnimationClip { name = "ClawReverse" } };
-		claw.AddComponent<tk2dSpriteAnimator>().Library = clips;
+		Animator(claw, "Claw", "ClawReverse");
 		claw.AddComponent<DeathClawObstacle>();
 
 		Obj("ObstaclePool").AddComponent<ObstaclePool>();
@@ -58,8 +56,7 @@ public static partial class Scenes
 		ObstacleGenerator.ObstacleGeneratorPrefab Chance(DynamicObstacle obstacle, float chance, float delay, int count) =>
 			new ObstacleGenerator.ObstacleGeneratorPrefab { obstacle = obstacle, chance = chance, delay = delay, count = count, pool = new DynamicObstacle[0] };
 		GameObject generator = Obj("ObstacleGenerator");
-		generator.AddComponent<Updatable>();
-		generator.AddComponent<Restartable>();
+		Driven(generator);
 		generator.AddComponent<RockObstacleFilter>();
 		ObstacleGenerator obstacles = generator.AddComponent<ObstacleGenerator>();
 		obstacles.delay = 2;
@@ -79,18 +76,7 @@ public static partial class Scenes
 			Button(method, window, over, method);
 		}
 
-		GameObject rate = Obj("RateUsLoader", window);
-		rate.AddComponent<GUIRateUsLoader>();
-		GameObject prompt = Obj("RateUsPrompt", rate);
-		RateUsController stars = prompt.AddComponent<RateUsController>();
-		stars.starOn = 1;
-		stars.sprites = new tk2dSprite[5];
-		for (int i = 0; i < 5; i++)
-		{
-			stars.sprites[i] = Button("RateStar" + i, prompt, stars, "SelectStar" + i).gameObject.AddComponent<tk2dSprite>();
-		}
-		Button("RateUsClose", prompt, stars, "CloseME");
-		prompt.SetActive(false);
+		RateUsPopup(window);
 
 		BuyCharLoader buy = Obj("BuyCharLoader", window).AddComponent<BuyCharLoader>();
 		buy.prompt = Obj("BuyCharPrompt", buy.gameObject);

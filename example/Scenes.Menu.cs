@@ -79,9 +79,7 @@ public static partial class Scenes
 		icon.AddComponent<tk2dSprite>();
 		icon.AddComponent<ShopCardIconCreator>();
 		icon.AddComponent<GUIInShopCharSizeController>();
-		tk2dSpriteAnimation clips = icon.AddComponent<tk2dSpriteAnimation>();
-		clips.clips = new[] { new tk2dSpriteAnimationClip { name = "idle" }, new tk2dSpriteAnimationClip { name = "dig" } };
-		icon.AddComponent<tk2dSpriteAnimator>().Library = clips;
+		Animator(icon, "idle", "dig");
 		icon.AddComponent<CharAnimationController>();
 		GameObject description = Text("Description", card).gameObject;
 		description.AddComponent<ShopCardDescriptionGenerator>();
@@ -94,13 +92,19 @@ public static partial class Scenes
 		content.AddComponent<GUIShopContentGenerator>().example = card;
 	}
 
-	/// <summary>A button that shows window (and hides the other windows) with the click sound.</summary>
-	public static tk2dUIItem Switch(string name, GameObject parent, GameObject window)
+	/// <summary>A button that shows window (and hides the other windows).</summary>
+	static tk2dUIItem WindowButton(string name, GameObject parent, GameObject window)
 	{
 		tk2dUIItem item = Button(name, parent, null, "WindowSwitch");
 		item.sendMessageTarget = item.gameObject;
 		item.gameObject.AddComponent<GUIButtonWindowSwitcher>().toActivate = window;
-		return Clicks(item);
+		return item;
+	}
+
+	/// <summary>A window button with the click sound.</summary>
+	public static tk2dUIItem Switch(string name, GameObject parent, GameObject window)
+	{
+		return Clicks(WindowButton(name, parent, window));
 	}
 
 	/// <summary>Makes a button also broadcast "click" (its GUISimpleBroadcastMessage) when clicked.</summary>
@@ -109,11 +113,5 @@ public static partial class Scenes
 		item.gameObject.AddComponent<GUISimpleBroadcastMessage>().message = "click";
 		item.OnClick += () => item.SendMessage("CALL");
 		return item;
-	}
-
-	static ButtonColorControler Colored(tk2dUIItem item)
-	{
-		item.gameObject.AddComponent<tk2dSprite>();
-		return item.gameObject.AddComponent<ButtonColorControler>();
 	}
 }

@@ -23,14 +23,6 @@ public static partial class Scenes
 		Obj("Language").AddComponent<GUILanguageChanger>().language = GUILanguageChanger.Langs.EN;
 	}
 
-	/// <summary>A MainMenu button that opens window, and a Back button in the window that returns.</summary>
-	static void WindowButton(string name, GameObject from, GameObject to)
-	{
-		tk2dUIItem item = Button(name, from, null, "WindowSwitch");
-		item.gameObject.AddComponent<GUIButtonWindowSwitcher>().toActivate = to;
-		item.sendMessageTarget = item.gameObject;
-	}
-
 	static void FreeMoneyWindow(GameObject ui, GameObject main)
 	{
 		GameObject window = Obj("FreeMoney", ui);
@@ -38,7 +30,7 @@ public static partial class Scenes
 		Obj("Buttons", window);
 		FreeMoneyController free = window.AddComponent<FreeMoneyController>();
 		window.AddComponent<GUISoomlaInitializator>();
-		SetField(free, "moneyText", Text("FreeMoneyText", window));
+		Set(free, "moneyText", Text("FreeMoneyText", window));
 		GameObject coins = Obj("Coins", window);
 		coins.AddComponent<GUIMoneyDisplay>().text = Text("CoinsText", coins);
 
@@ -47,7 +39,7 @@ public static partial class Scenes
 		Obj("Icon", offer).AddComponent<tk2dSprite>();
 		Text("Description", offer);
 		Text("RewardText", Obj("MoneyIcon", offer));
-		SetField(free, "prefabButton", offer);
+		Set(free, "prefabButton", offer);
 
 		WindowButton("FreeMoneyButton", main, window);
 		WindowButton("FreeMoneyBack", window, main);
@@ -74,10 +66,10 @@ public static partial class Scenes
 		WindowButton("OptionsBack", window, main);
 	}
 
-	/// <summary>The rate-us pop-up (outside the UI camera): the loader, its prompt as first child, five stars.</summary>
-	public static GUIRateUsLoader RateUsPopup()
+	/// <summary>The rate-us pop-up (in the Menu outside the UI camera): the loader, its prompt as first child, five stars.</summary>
+	public static GUIRateUsLoader RateUsPopup(GameObject parent = null)
 	{
-		GUIRateUsLoader loader = Obj("RateUsLoader").AddComponent<GUIRateUsLoader>();
+		GUIRateUsLoader loader = Obj("RateUsLoader", parent).AddComponent<GUIRateUsLoader>();
 		GameObject prompt = Obj("RateUs", loader.gameObject);
 		prompt.SetActive(false);
 		RateUsController rate = prompt.AddComponent<RateUsController>();
@@ -94,11 +86,5 @@ public static partial class Scenes
 		}
 		Button("RateUsClose", prompt, rate, "CloseME");
 		return loader;
-	}
-
-	/// <summary>Sets a [SerializeField] private field, as the scene file would.</summary>
-	static void SetField(Component target, string field, object value)
-	{
-		target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
 	}
 }

@@ -94,12 +94,9 @@ public static partial class Scenes
 		GUIGameOverDailyButton dailyButton = over.AddComponent<GUIGameOverDailyButton>();
 		dailyButton.buttonDaily = Btn("Daily", over, dailyButton, "ToDaily");
 
-		// A button whose look and collider a ButtonColorControler switches.
 		static ButtonColorControler Btn(string name, GameObject parent, Component target, string method)
 		{
-			GameObject go = Button(name, parent, target, method).gameObject;
-			go.AddComponent<tk2dSprite>();
-			return go.AddComponent<ButtonColorControler>();
+			return Colored(Button(name, parent, target, method));
 		}
 
 		static GameObject Beam(string name, GameObject parent)

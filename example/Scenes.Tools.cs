@@ -50,9 +50,7 @@ public static partial class Scenes
 		Obj("Pulse").AddComponent<tk2dSprite>().gameObject.AddComponent<GUIButtonPulse>();
 		Obj("Beam").AddComponent<PrizeBeamSpinController>().spinSpeed = 90;
 		GameObject character = Obj("CharAnim");
-		tk2dSpriteAnimation clips = character.AddComponent<tk2dSpriteAnimation>();
-		clips.clips = new[] { Clip("Idle"), Clip("Blink"), Clip("Wave") };
-		character.AddComponent<tk2dSpriteAnimator>().Library = clips;
+		Animator(character, "Idle", "Blink", "Wave");
 		character.AddComponent<CharAnimationController>();
 		Obj("MachineLine").AddComponent<MachineLine>();
 		Obj("CutRadius").AddComponent<CutRadiusChecker>();
@@ -83,10 +81,5 @@ public static partial class Scenes
 		wave.initialVal = new VertexInspector { dimension = 1, timeShift = 1, period = 1, amplitude = 1 };
 		wave.morphPoints = 3;
 		wave.scale = 1;
-	}
-
-	static tk2dSpriteAnimationClip Clip(string name)
-	{
-		return new tk2dSpriteAnimationClip { name = name };
 	}
 }

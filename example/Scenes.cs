@@ -2,6 +2,7 @@
 // scenes (and a Tools scene for the editor tools), with blank placeholders for the art. Each scene
 // is built in parts, one file each (Scenes.*.cs).
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -46,8 +47,9 @@ public static partial class Scenes
 		GameObject main = Obj("MainCamera");
 		main.tag = "MainCamera";
 		main.AddComponent<Camera>().orthographicSize = 6.4f;
-		Obj("UICamera").tag = "UICamera";
-		Find("UICamera").AddComponent<Camera>().orthographicSize = 6.4f;
+		GameObject ui = Obj("UICamera");
+		ui.tag = "UICamera";
+		ui.AddComponent<Camera>().orthographicSize = 6.4f;
 		GameObject sfx = Obj("Sfx");
 		sfx.AddComponent<AudioSource>();
 		sfx.AddComponent<GAMESfxController>();
@@ -97,9 +99,32 @@ public static partial class Scenes
 		return item;
 	}
 
+	/// <summary>Gives a button the sprite that its ButtonColorControler switches with its collider.</summary>
+	static ButtonColorControler Colored(tk2dUIItem item)
+	{
+		item.gameObject.AddComponent<tk2dSprite>();
+		return item.gameObject.AddComponent<ButtonColorControler>();
+	}
+
 	public static tk2dTextMesh Text(string name, GameObject parent)
 	{
 		return Obj(name, parent).AddComponent<tk2dTextMesh>();
+	}
+
+	/// <summary>Sets a script's private serialized field, as the scene file would.</summary>
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	/// <summary>A sprite animator on go with a library of blank clips of these names.</summary>
+	static tk2dSpriteAnimator Animator(GameObject go, params string[] clips)
+	{
+		tk2dSpriteAnimation library = go.AddComponent<tk2dSpriteAnimation>();
+		library.clips = clips.Select(name => new tk2dSpriteAnimationClip { name = name }).ToArray();
+		tk2dSpriteAnimator animator = go.AddComponent<tk2dSpriteAnimator>();
+		animator.Library = library;
+		return animator;
 	}
 
 	/// <summary>Any object of the scene being built, active or not.</summary>

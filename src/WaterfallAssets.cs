@@ -7,7 +7,7 @@ namespace Soomla.Store {
 	/// goods are the characters of CharacterStockController.chars, in the same order.
 	/// </summary>
 	public class WaterfallAssets : IStoreAssets {
-		public static string GOOGLE_PLAY_GAME_PATH = "https://play.google.com/store/apps/details?id=com.weltalix.digordie";
+		public static string GOOGLE_PLAY_GAME_PATH = "https://play.google.com/store/apps/details?id=com.example.digger";
 		public int GetVersion() {return 5;}
 		public VirtualCurrency[] GetCurrencies() {return new VirtualCurrency[]{SHELL_CURRENCY,BESTSCORE,DAILY_NEXT_TIME,USER_HAS_INVITED,NUMBER_OF_DAILY,CURRENT_CHAR,CHARS_COUNT,IS_PREMIUM_USER,
 			DEATH_FROM_CLAW,DEATH_FROM_GHOST,DEATH_FROM_LIGHT,MONEY_COLLECT,TOTAL_DISTANCE,CHAR_WIN,RECORD_BIT,MOLE_HIT};}

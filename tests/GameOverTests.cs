@@ -206,7 +206,7 @@ public class GameOverTests : SceneTest
 		Assert.Contains("design:CanceledPromotedChar:FISH", GA_Wrapper.Events);
 		Assert.False(Find("BuyCharPrompt").activeSelf);
 		Wait(1.1f);
-		Assert.False(Find("RateUsPrompt").activeSelf);
+		Assert.False(Find("RateUs").activeSelf);
 	}
 
 	[Fact]
@@ -218,16 +218,16 @@ public class GameOverTests : SceneTest
 		StoreInventory.GiveItem("is_premium_user", 1);
 		UIGameOverController over = Dead(10);
 		Wait(1.1f);
-		Assert.True(Find("RateUsPrompt").activeSelf);
+		Assert.True(Find("RateUs").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));
 		Assert.False(Find("BuyCharPrompt").activeSelf);
 		Assert.False(Logged("Advertisement:"));
 
-		Find("RateUsPrompt").SetActive(false);
+		Find("RateUs").SetActive(false);
 		over.gameObject.SetActive(false);
 		over.gameObject.SetActive(true);
 		Wait(1.1f);
-		Assert.False(Find("RateUsPrompt").activeSelf);
+		Assert.False(Find("RateUs").activeSelf);
 	}
 
 	[Fact]

@@ -51,13 +51,19 @@ public class MenuMoreTests : SceneTest
 	}
 
 	[Fact]
-	public void InviteLogsInFirstThenFiveFriendsPayOnceAndHideTheButton()
+	public void InviteLogsInFirstThenFourFriendsGiveNothingAndFivePayOnceAndHideTheButton()
 	{
 		Run("frames 3", "tap FreeMoneyButton", "tap InviteFriend");
 		Assert.True(SoomlaProfile.IsLoggedIn(Provider.FACEBOOK));
-		SoomlaProfile.QueueInvitedFriends("a", "b", "c", "d", "e");
 		Assert.False(Logged("invite"));
 
+		SoomlaProfile.QueueInvitedFriends("a", "b", "c", "d");
+		Run("tap InviteFriend");
+		Assert.True(Logged("invite 1"));
+		Assert.Equal(0, StoreInventory.GetItemBalance("shell_currency"));
+		Assert.NotNull(GameObject.Find("InviteFriend"));
+
+		SoomlaProfile.QueueInvitedFriends("a", "b", "c", "d", "e");
 		Run("tap InviteFriend");
 		Assert.Equal(100, StoreInventory.GetItemBalance("shell_currency"));
 		Assert.Equal(1, StoreInventory.GetItemBalance("user_has_invited"));
@@ -70,17 +76,6 @@ public class MenuMoreTests : SceneTest
 		Run("tap FreeMoneyBack", "tap FreeMoneyButton");
 		Assert.Null(GameObject.Find("InviteFriend"));
 		Assert.NotNull(GameObject.Find("ViewAds"));
-	}
-
-	[Fact]
-	public void FourFriendsGiveNothing()
-	{
-		Run("frames 3", "tap FreeMoneyButton", "tap InviteFriend");
-		SoomlaProfile.QueueInvitedFriends("a", "b", "c", "d");
-		Run("tap InviteFriend");
-		Assert.True(Logged("invite 1"));
-		Assert.Equal(0, StoreInventory.GetItemBalance("shell_currency"));
-		Assert.NotNull(GameObject.Find("InviteFriend"));
 	}
 
 	[Fact]
@@ -204,7 +199,7 @@ public class MenuMoreTests : SceneTest
 	}
 
 	[Fact]
-	public void ErrorPopupKeepsPercentTextAndCommitSendsOnlyAGivenMessage()
+	public void ErrorPopupKeepsPercentTextCommitSendsOnlyAGivenMessageAndHideButtonsHideAndShowAgain()
 	{
 		Frames(3);
 		GUIErrorMessage.ShowMessage("%raw text", "head");
@@ -217,18 +212,8 @@ public class MenuMoreTests : SceneTest
 		Messenger.AddListener("ping", () => sent++);
 		GUIErrorMessage.ShowMessage("sure?", "%head", "ping");
 		Assert.Equal("SURE?", Shown("ErrorText"));
-		Assert.Equal(2, Find("ErrorCommit").GetComponent<tk2dSprite>().spriteId);
-		Run("tap ErrorCommit", "tap ErrorClose");
-		Assert.Equal(1, sent);
-		Assert.False(Find("ErrorMessage").activeSelf);
-	}
-
-	[Fact]
-	public void HideButtonsHideAndShowAgain()
-	{
-		Frames(3);
-		GUIErrorMessage.ShowMessage("x", "", "ping");
 		ButtonColorControler commit = Find("ErrorCommit").GetComponent<ButtonColorControler>();
+		Assert.Equal(2, commit.GetComponent<tk2dSprite>().spriteId);
 		commit.LetMeHide();
 		Assert.False(commit.gameObject.activeSelf);
 		Assert.False(commit.GetComponent<BoxCollider>().enabled);
@@ -236,5 +221,8 @@ public class MenuMoreTests : SceneTest
 		Assert.True(commit.gameObject.activeSelf);
 		Assert.True(commit.GetComponent<BoxCollider>().enabled);
 		Assert.Equal(2, commit.GetComponent<tk2dSprite>().spriteId);
+		Run("tap ErrorCommit", "tap ErrorClose");
+		Assert.Equal(1, sent);
+		Assert.False(Find("ErrorMessage").activeSelf);
 	}
 }

@@ -4,23 +4,19 @@ using UnityEngine;
 
 public class D2D_Destructible : MonoBehaviour
 {
-	/// <summary>The mask this destructible starts from (the scene may set it; clones share the source, never the dug copy).
-	/// Unset: a fully opaque 64 x 64 mask.</summary>
-	public Texture2D alphaTex;
-
 	/// <summary>Size of the sprite in local units (world units at scale 1), centred on the transform: the mask spans it.</summary>
 	public Vector2 spriteSize = Vector2.one;
 
 	private Texture2D alpha;
 
-	/// <summary>This destructible's own mask (alpha 0 = dug away), made from alphaTex on first use.</summary>
+	/// <summary>This destructible's own mask (alpha 0 = dug away): 64 x 64 and fully opaque until dug (the art is blank).</summary>
 	public Texture2D AlphaTex
 	{
 		get
 		{
 			if (this.alpha == null)
 			{
-				this.alpha = Copy(this.alphaTex);
+				this.alpha = Opaque(64, 64);
 			}
 			return this.alpha;
 		}
@@ -137,25 +133,13 @@ public class D2D_Destructible : MonoBehaviour
 		return texture == null || !Array.Exists(texture.GetPixels(), pixel => pixel.a > 0f);
 	}
 
-	private static Texture2D Copy(Texture2D source)
+	private static Texture2D Opaque(int width, int height)
 	{
-		Texture2D copy;
-		if (source != null)
-		{
-			copy = new Texture2D(source.width, source.height);
-			copy.SetPixels(source.GetPixels());
-		}
-		else
-		{
-			copy = new Texture2D(64, 64);
-			Color[] opaque = new Color[64 * 64];
-			for (int i = 0; i < opaque.Length; i++)
-			{
-				opaque[i] = new Color(1f, 1f, 1f, 1f);
-			}
-			copy.SetPixels(opaque);
-		}
-		copy.Apply();
-		return copy;
+		Texture2D mask = new Texture2D(width, height);
+		Color[] opaque = new Color[width * height];
+		Array.Fill(opaque, new Color(1f, 1f, 1f, 1f));
+		mask.SetPixels(opaque);
+		mask.Apply();
+		return mask;
 	}
 }

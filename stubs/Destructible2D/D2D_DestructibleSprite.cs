@@ -1,4 +1,4 @@
-// Stand-in for the destructible-sprite library's sprite component: a destructible whose mask is the alpha of the object's sprite.
+// Stand-in for the destructible-sprite library's sprite component: a destructible on a sprite, whose AlphaTex the sprite's material shows.
 public class D2D_DestructibleSprite : D2D_Destructible
 {
 }

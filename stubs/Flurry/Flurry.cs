@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace Analytics
 {
-	public enum LogLevel { None, All }
+	public enum LogLevel { All }
 
 	public interface IAnalytics
 	{
@@ -20,11 +20,9 @@ namespace Analytics
 		/// "event:NAME KEY=VALUE, ...". A new Flurry (after Engine.Reset) starts empty.</summary>
 		public readonly List<string> Events = new List<string>();
 
-		private LogLevel level = LogLevel.All;
-
+		/// <summary>All is the one level the game sets: every event is logged.</summary>
 		public void SetLogLevel(LogLevel level)
 		{
-			this.level = level;
 		}
 
 		/// <summary>This runs as the Android build, so the Android key opens the session.</summary>
@@ -51,10 +49,7 @@ namespace Analytics
 		private void Add(string text)
 		{
 			this.Events.Add(text);
-			if (this.level != LogLevel.None)
-			{
-				Debug.Log("Flurry: " + text);
-			}
+			Debug.Log("Flurry: " + text);
 		}
 	}
 }

@@ -7,20 +7,14 @@ namespace Analytics
 	{
 		private static T instance;
 
-		static MonoSingleton()
-		{
-			Engine.Resetting += delegate { instance = null; };
-		}
-
 		public static T Instance
 		{
 			get
 			{
-				// A destroyed instance counts as missing (the engine's null rule), so it is made again.
-				if (instance == null || !instance)
+				// A destroyed instance (also after Engine.Reset) counts as missing, so it is made again.
+				if (!instance)
 				{
-					GameObject owner = new GameObject();
-					owner.name = typeof(T).Name;
+					GameObject owner = new GameObject(typeof(T).Name);
 					DontDestroyOnLoad(owner);
 					instance = owner.AddComponent<T>();
 				}

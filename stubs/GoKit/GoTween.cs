@@ -9,27 +9,13 @@ public sealed class GoTween : AbstractGoTween {
 	private sealed class Binding {
 		internal GoTweenConfig.Property spec;
 		internal PropertyInfo property;
-		internal FieldInfo field;
 		internal Vector3 startVector;
 		internal Color startColor;
-
-		internal object Get(object target) {
-			return this.property != null ? this.property.GetValue(target, null) : this.field.GetValue(target);
-		}
-
-		internal void Set(object target, object value) {
-			if (this.property != null) {
-				this.property.SetValue(target, value, null);
-			} else {
-				this.field.SetValue(target, value);
-			}
-		}
 	}
 
 	private readonly object target;
 	private readonly float duration;
 	private readonly int iterations;
-	private readonly GoLoopType loopType;
 	private readonly GoEaseType easeType;
 	private readonly Action<AbstractGoTween> onIterationStart;
 	private readonly Action<AbstractGoTween> onIterationEnd;
@@ -43,7 +29,6 @@ public sealed class GoTween : AbstractGoTween {
 		this.duration = duration;
 		// A tween with no length has one iteration that ends where it starts.
 		this.iterations = duration > 0f ? config.iterations : 1;
-		this.loopType = config.loopType;
 		this.easeType = config.easeType;
 		this.onComplete = config.complete;
 		this.onIterationStart = config.iterationStart;
@@ -71,10 +56,6 @@ public sealed class GoTween : AbstractGoTween {
 			if (property.Name == spec.name && property.PropertyType == wanted && property.CanRead && property.CanWrite && property.GetIndexParameters().Length == 0) {
 				return new Binding { spec = spec, property = property };
 			}
-		}
-		FieldInfo field = target.GetType().GetField(spec.name, BindingFlags.Public | BindingFlags.Instance);
-		if (field != null && field.FieldType == wanted) {
-			return new Binding { spec = spec, field = field };
 		}
 		return null;
 	}
@@ -153,7 +134,7 @@ public sealed class GoTween : AbstractGoTween {
 	}
 
 	// Writes the values at time t: the eased fraction of the current iteration, run backwards in the odd
-	// iterations of a ping-pong.
+	// iterations (ping-pong, the one loop type).
 	private void write(float t) {
 		float fraction = 1f;
 		if (this.duration > 0f) {
@@ -162,7 +143,7 @@ public sealed class GoTween : AbstractGoTween {
 				index = this.iterations - 1;
 			}
 			float local = Math.Min(Math.Max(t - index * this.duration, 0f), this.duration);
-			if (this.loopType == GoLoopType.PingPong && index % 2 == 1) {
+			if (index % 2 == 1) {
 				local = this.duration - local;
 			}
 			fraction = GoTweenConfig.Ease(this.easeType, local / this.duration);
@@ -170,7 +151,7 @@ public sealed class GoTween : AbstractGoTween {
 		if (!this.startRead) {
 			this.startRead = true;
 			foreach (Binding binding in this.bindings) {
-				object value = binding.Get(this.target);
+				object value = binding.property.GetValue(this.target);
 				if (binding.spec.kind == GoTweenConfig.Property.Kind.Color) {
 					binding.startColor = (Color)value;
 				} else {
@@ -182,18 +163,18 @@ public sealed class GoTween : AbstractGoTween {
 			GoTweenConfig.Property spec = binding.spec;
 			switch (spec.kind) {
 				case GoTweenConfig.Property.Kind.Vector3:
-					binding.Set(this.target, Lerp(binding.startVector, spec.vector, fraction));
+					binding.property.SetValue(this.target, Lerp(binding.startVector, spec.vector, fraction));
 					break;
 				case GoTweenConfig.Property.Kind.Vector3Y: {
-					Vector3 current = (Vector3)binding.Get(this.target);
+					Vector3 current = (Vector3)binding.property.GetValue(this.target);
 					current.y = Lerp(binding.startVector.y, spec.y, fraction);
-					binding.Set(this.target, current);
+					binding.property.SetValue(this.target, current);
 					break;
 				}
 				case GoTweenConfig.Property.Kind.Color: {
 					Color a = binding.startColor;
 					Color b = spec.color;
-					binding.Set(this.target, new Color(Lerp(a.r, b.r, fraction), Lerp(a.g, b.g, fraction), Lerp(a.b, b.b, fraction), Lerp(a.a, b.a, fraction)));
+					binding.property.SetValue(this.target, new Color(Lerp(a.r, b.r, fraction), Lerp(a.g, b.g, fraction), Lerp(a.b, b.b, fraction), Lerp(a.a, b.a, fraction)));
 					break;
 				}
 			}

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public enum GoEaseType { Linear, SineOut, SineInOut, ExpoIn, ExpoOut, BackIn, BackOut }
 
-// RestartFromBeginning is what a tween without setIterations does between iterations.
-public enum GoLoopType { RestartFromBeginning, PingPong }
+// The one loop type the game asks for: odd iterations run backwards.
+public enum GoLoopType { PingPong }
 
 public sealed class GoTweenConfig {
 	// One property to tween: its name on the target, what part of it, and its end value.
@@ -22,7 +22,6 @@ public sealed class GoTweenConfig {
 	internal readonly List<Property> properties = new List<Property>();
 	internal GoEaseType easeType = GoEaseType.Linear;
 	internal int iterations = 1;
-	internal GoLoopType loopType = GoLoopType.RestartFromBeginning;
 	internal Action<AbstractGoTween> complete;
 	internal Action<AbstractGoTween> iterationStart;
 	internal Action<AbstractGoTween> iterationEnd;
@@ -61,10 +60,9 @@ public sealed class GoTweenConfig {
 		return this;
 	}
 
-	// iterations -1 repeats without end.
+	// iterations -1 repeats without end; loopType can only be PingPong.
 	public GoTweenConfig setIterations(int iterations, GoLoopType loopType) {
 		this.iterations = iterations;
-		this.loopType = loopType;
 		return this;
 	}
 

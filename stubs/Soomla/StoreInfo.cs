@@ -19,12 +19,8 @@ namespace Soomla.Store
 
 		internal static int ItemCount { get { return items.Count; } }
 
-		internal static IEnumerable<VirtualItem> Items { get { return items.Values; } }
-
 		internal static void SetStoreAssets(IStoreAssets assets)
 		{
-			items.Clear();
-			categories.Clear();
 			Register(assets.GetCurrencies());
 			Register(assets.GetGoods());
 			Register(assets.GetCurrencyPacks());

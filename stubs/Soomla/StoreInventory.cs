@@ -41,7 +41,7 @@ namespace Soomla.Store
 			return good != null && good.PurchaseType is PurchaseWithMarket;
 		}
 
-		/// <summary>A market good goes to billing: when paid the good is given (+1), else the purchase is cancelled and nothing is given.</summary>
+		/// <summary>A market good goes to billing: when paid the good is given (+1), else nothing is given.</summary>
 		public static void BuyItem(string itemId)
 		{
 			VirtualItem item = StoreInfo.GetItemByItemId(itemId);
@@ -55,14 +55,10 @@ namespace Soomla.Store
 				return;
 			}
 			if (!Billing.Charge(market))
-			{
-				StoreEvents.MarketPurchaseCancelled(good);
 				return;
-			}
-			// Given before the purchase events, so their listeners read the new balance.
+			// Given before the purchase event, so its listeners read the new balance.
 			ChangeBalance(good, 1);
 			StoreEvents.MarketPurchase(good, string.Empty, new Dictionary<string, string>());
-			StoreEvents.ItemPurchased(good, string.Empty);
 		}
 
 		public static void EquipVirtualGood(string goodItemId)
@@ -75,24 +71,16 @@ namespace Soomla.Store
 				Debug.LogError("StoreInventory: cannot equip " + goodItemId + ", the player has none");
 				return;
 			}
-			// CATEGORY: the other goods of its category come off; GLOBAL: every other equippable good; LOCAL: none.
-			List<string> excluded = new List<string>();
-			if (good.Equipping == EquippableVG.EquippingModel.CATEGORY)
+			// The other goods of its category come off.
+			VirtualCategory category = StoreInfo.GetCategoryForVirtualGood(goodItemId);
+			if (category != null)
 			{
-				VirtualCategory category = StoreInfo.GetCategoryForVirtualGood(goodItemId);
-				if (category != null)
-					excluded.AddRange(category.GoodItemIds);
-			}
-			else if (good.Equipping == EquippableVG.EquippingModel.GLOBAL)
-			{
-				foreach (VirtualItem item in StoreInfo.Items)
-					excluded.Add(item.ItemId);
-			}
-			foreach (string id in excluded)
-			{
-				EquippableVG other = id == goodItemId ? null : StoreInfo.GetItemByItemId(id) as EquippableVG;
-				if (other != null && IsEquipped(other))
-					UnEquip(other);
+				foreach (string id in category.GoodItemIds)
+				{
+					EquippableVG other = id == goodItemId ? null : StoreInfo.GetItemByItemId(id) as EquippableVG;
+					if (other != null && IsEquipped(other))
+						UnEquip(other);
+				}
 			}
 			PlayerPrefs.SetInt(EQUIPPED + goodItemId, 1);
 			PlayerPrefs.Save();
@@ -141,7 +129,6 @@ namespace Soomla.Store
 		{
 			PlayerPrefs.SetInt(EQUIPPED + good.ItemId, 0);
 			PlayerPrefs.Save();
-			StoreEvents.GoodUnEquipped(good);
 		}
 
 		static void ChangeBalance(VirtualItem item, int amount)
@@ -150,17 +137,12 @@ namespace Soomla.Store
 			PlayerPrefs.SetInt(BALANCE + item.ItemId, balance);
 			PlayerPrefs.Save();
 			VirtualCurrency currency = item as VirtualCurrency;
-			VirtualGood good = item as VirtualGood;
 			if (currency != null)
 				StoreEvents.CurrencyBalanceChanged(currency, balance, amount);
-			else if (good != null)
-			{
-				StoreEvents.GoodBalanceChanged(good, balance, amount);
-				// A good the player no longer has cannot stay equipped.
-				EquippableVG equippable = good as EquippableVG;
-				if (balance <= 0 && equippable != null && IsEquipped(equippable))
-					UnEquip(equippable);
-			}
+			// A good the player no longer has cannot stay equipped.
+			EquippableVG equippable = item as EquippableVG;
+			if (balance <= 0 && equippable != null && IsEquipped(equippable))
+				UnEquip(equippable);
 		}
 	}
 }

@@ -13,10 +13,9 @@ namespace Soomla.Store
 		VirtualCategory[] GetCategories();
 	}
 
+	/// <summary>Known by its id: the names and descriptions a game passes in are read by nothing, so not kept.</summary>
 	public class VirtualItem
 	{
-		public string Name;
-		public string Description;
 		public string ItemId;
 	}
 
@@ -24,8 +23,6 @@ namespace Soomla.Store
 	{
 		public VirtualCurrency(string name, string description, string itemId)
 		{
-			this.Name = name;
-			this.Description = description;
 			this.ItemId = itemId;
 		}
 	}
@@ -56,18 +53,13 @@ namespace Soomla.Store
 		public PurchaseType PurchaseType;
 	}
 
-	/// <summary>A good that can be equipped. CATEGORY: one equipped per category; GLOBAL: one equipped in the whole store; LOCAL: no exclusion.</summary>
+	/// <summary>A good that can be equipped, one per category.</summary>
 	public class EquippableVG : VirtualGood
 	{
-		public enum EquippingModel { LOCAL, CATEGORY, GLOBAL }
-
-		public EquippingModel Equipping;
+		public enum EquippingModel { CATEGORY }
 
 		public EquippableVG(EquippingModel equippingModel, string name, string description, string itemId, PurchaseType purchaseType)
 		{
-			this.Equipping = equippingModel;
-			this.Name = name;
-			this.Description = description;
 			this.ItemId = itemId;
 			this.PurchaseType = purchaseType;
 		}
@@ -75,12 +67,10 @@ namespace Soomla.Store
 
 	public class VirtualCategory
 	{
-		public string Name;
 		public List<string> GoodItemIds;
 
 		public VirtualCategory(string name, List<string> goodItemIds)
 		{
-			this.Name = name;
 			this.GoodItemIds = goodItemIds;
 		}
 	}

@@ -10,10 +10,8 @@ namespace UnityEngine
 
 	public sealed class Camera : Behaviour
 	{
-		private float size = 5f;
-
 		/// <summary>Half the view's height in world units.</summary>
-		public float orthographicSize { get { return this.size; } set { this.size = value; } }
+		public float orthographicSize { get; set; } = 5f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		/// <summary>The first enabled camera on an active scene object tagged MainCamera.</summary>
@@ -35,20 +33,8 @@ namespace UnityEngine
 		/// <summary>(0,0) is the lower left of the view, (1,1) the upper right; z is the distance in front of the camera.</summary>
 		public Vector3 ViewportToWorldPoint(Vector3 position)
 		{
-			Vector3 local = new Vector3((position.x * 2f - 1f) * this.size * this.aspect, (position.y * 2f - 1f) * this.size, position.z);
+			Vector3 local = new Vector3((position.x * 2f - 1f) * this.orthographicSize * this.aspect, (position.y * 2f - 1f) * this.orthographicSize, position.z);
 			return this.transform.position + this.transform.rotation * local;
-		}
-
-		public Vector3 WorldToViewportPoint(Vector3 position)
-		{
-			Vector3 local = Quaternion.Inverse(this.transform.rotation) * (position - this.transform.position);
-			return new Vector3((local.x / (this.size * this.aspect) + 1f) / 2f, (local.y / this.size + 1f) / 2f, local.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = this.WorldToViewportPoint(position);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
 	}
 }

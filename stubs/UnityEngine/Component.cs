@@ -10,7 +10,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return ReferenceEquals(this.go, null) ? null : this.go.transform; } }
 		public GameObject gameObject { get { return this.go; } }
-		public string tag { get { return this.go.tag; } set { this.go.tag = value; } }
 		/// <summary>The object's Camera, if it has one.</summary>
 		public Camera camera { get { return this.GetComponent<Camera>(); } }
 
@@ -21,11 +20,9 @@ namespace UnityEngine
 		public T GetComponent<T>() { return this.go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return this.go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return this.go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return this.go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return this.go.GetComponentsInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>() { return this.go.GetComponentsInChildren<T>(false); }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { this.go.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { this.go.SendMessage(methodName, null, options); }
 	}
 
 	public class Behaviour : Component

@@ -6,11 +6,10 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		private bool isEnabled = true;
 		private Material shared;
 		[NonSerialized] private bool ownsMaterial;
 
-		public bool enabled { get { return this.isEnabled; } set { this.isEnabled = value; } }
+		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get { return this.shared; } set { this.shared = value; this.ownsMaterial = false; } }
 
 		/// <summary>This renderer's own copy of the shared material, made on first use.</summary>
@@ -81,19 +80,15 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		private bool isEnabled = true;
-		public bool enabled { get { return this.isEnabled; } set { this.isEnabled = value; } }
+		public bool enabled { get; set; } = true;
 	}
 
 	public sealed class BoxCollider : Collider { }
 
-	public class Joint2D : Behaviour
+	public class AnchoredJoint2D : Behaviour
 	{
 		public Rigidbody2D connectedBody { get; set; }
 	}
-
-	public class AnchoredJoint2D : Joint2D { }
-	public sealed class HingeJoint2D : AnchoredJoint2D { }
 
 	/// <summary>What a contact reports to each of the two objects.</summary>
 	public class Collision2D
@@ -109,8 +104,6 @@ namespace UnityEngine
 
 		/// <summary>The other object of the contact.</summary>
 		public GameObject gameObject { get { return this.other; } }
-		public Transform transform { get { return this.other.transform; } }
-		public Collider2D collider { get { return this.other.GetComponent<Collider2D>(); } }
 		public Vector2 relativeVelocity { get { return this.velocity; } }
 	}
 
@@ -124,12 +117,10 @@ namespace UnityEngine
 
 		public void Play() { this.playing = true; }
 		public void Pause() { this.playing = false; }
-		public void Stop() { this.playing = false; }
 	}
 
 	public sealed class AudioClip : Object
 	{
-		public AudioClip() { }
 		public AudioClip(string name) { this.name = name; }
 	}
 
@@ -153,7 +144,6 @@ namespace UnityEngine
 		public void Pause() { this.playing = false; }
 		public void Stop() { this.playing = false; }
 
-		public void PlayOneShot(AudioClip clip) { this.PlayOneShot(clip, 1f); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { this.Played.Add((clip, volumeScale)); }
 
 		internal override void EnabledChanged() { if (!this.enabled) this.playing = false; }

@@ -37,12 +37,10 @@ namespace UnityEngine
 		internal float progressValue;
 		internal bool done;
 
-		public AsyncOperation() { this.allowSceneActivation = true; }
-
 		public bool isDone { get { return this.done; } }
 		/// <summary>Grows each frame; exactly 0.9 once the scene is ready and waits for allowSceneActivation; 1 when done.</summary>
 		public float progress { get { return this.progressValue; } }
-		public bool allowSceneActivation { get; set; }
+		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	internal static class Coroutines

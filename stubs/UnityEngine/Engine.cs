@@ -62,16 +62,10 @@ namespace UnityEngine
 				time += dt;
 				Input.BeginFrame();
 				RunStarts();
-				foreach (Component c in components.ToArray()) {
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.started && mb.enableCalled && !mb.destroyed) Messages.Call(mb, "Update");
-				}
+				CallStarted("Update");
 				Coroutines.Run(false);
 				Gui.Clear();
-				foreach (Component c in components.ToArray()) {
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.started && mb.enableCalled && !mb.destroyed) Messages.Call(mb, "OnGUI");
-				}
+				CallStarted("OnGUI");
 				Coroutines.Run(true);
 				FlushDestroys();
 				StepLoads();
@@ -212,6 +206,15 @@ namespace UnityEngine
 					Messages.Call(mb, "Start");
 				}
 				if (!any) break;
+			}
+		}
+
+		/// <summary>The message to every script that has started and is enabled on an active object.</summary>
+		private static void CallStarted(string message)
+		{
+			foreach (Component c in components.ToArray()) {
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb != null && mb.started && mb.enableCalled && !mb.destroyed) Messages.Call(mb, message);
 			}
 		}
 

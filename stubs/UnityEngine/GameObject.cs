@@ -28,7 +28,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return this.transformComponent; } }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; }
 		public int layer { get; set; }
 
@@ -113,8 +112,6 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>() { return this.GetComponentsInChildren<T>(false); }
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> found = new List<T>();
@@ -137,8 +134,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			}
 		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) { this.SendMessage(methodName, null, options); }
 
 		/// <summary>First active scene object with the name; "a/b" finds child b of root a.</summary>
 		public static GameObject Find(string name)

@@ -14,51 +14,17 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
-		public float this[int index] {
-			get {
-				switch (index) {
-					case 0: return this.x;
-					case 1: return this.y;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-			set {
-				switch (index) {
-					case 0: this.x = value; break;
-					case 1: this.y = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-		}
-
 		public float sqrMagnitude { get { return this.x * this.x + this.y * this.y; } }
 		public float magnitude { get { return (float)Math.Sqrt(this.sqrMagnitude); } }
 
-		public Vector2 normalized {
-			get {
-				float m = this.magnitude;
-				return m > 1E-05f ? this / m : zero;
-			}
-		}
-
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-
-		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < 9.99999944E-11f; }
-		public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
 		public override bool Equals(object other) {
 			if (!(other is Vector2)) return false;
@@ -75,8 +41,6 @@ namespace UnityEngine
 
 	public struct Vector3
 	{
-		public const float kEpsilon = 1E-05f;
-
 		public float x;
 		public float y;
 		public float z;
@@ -87,55 +51,24 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-
-		public float this[int index] {
-			get {
-				switch (index) {
-					case 0: return this.x;
-					case 1: return this.y;
-					case 2: return this.z;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-			set {
-				switch (index) {
-					case 0: this.x = value; break;
-					case 1: this.y = value; break;
-					case 2: this.z = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-		}
 
 		public float sqrMagnitude { get { return this.x * this.x + this.y * this.y + this.z * this.z; } }
 		public float magnitude { get { return (float)Math.Sqrt(this.sqrMagnitude); } }
 
-		public Vector3 normalized { get { return Normalize(this); } }
-
-		public void Normalize() { this = Normalize(this); }
-
-		public static Vector3 Normalize(Vector3 value) {
-			float m = value.magnitude;
-			return m > kEpsilon ? value / m : zero;
+		public Vector3 normalized {
+			get {
+				float m = this.magnitude;
+				return m > 1E-05f ? this / m : zero;
+			}
 		}
-
-		public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
 
 		public static Vector3 Cross(Vector3 lhs, Vector3 rhs) {
 			return new Vector3(
 				lhs.y * rhs.z - lhs.z * rhs.y,
 				lhs.z * rhs.x - lhs.x * rhs.z,
 				lhs.x * rhs.y - lhs.y * rhs.x);
-		}
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -184,9 +117,6 @@ namespace UnityEngine
 
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
-		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-
 		public override string ToString() {
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", this.x, this.y, this.z, this.w);
 		}
@@ -223,10 +153,8 @@ namespace UnityEngine
 				(xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
 		}
 
-		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-
 		public static Quaternion Inverse(Quaternion rotation) {
-			float n = Dot(rotation, rotation);
+			float n = rotation.x * rotation.x + rotation.y * rotation.y + rotation.z * rotation.z + rotation.w * rotation.w;
 			if (n <= 0f) return identity;
 			return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
 		}
@@ -298,8 +226,6 @@ namespace UnityEngine
 			return FromAxes(r, u, f);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
 		// Quaternion of the rotation matrix whose columns are the given orthonormal axes.
 		internal static Quaternion FromAxes(Vector3 c0, Vector3 c1, Vector3 c2) {
 			double m00 = c0.x, m10 = c0.y, m20 = c0.z;
@@ -347,16 +273,6 @@ namespace UnityEngine
 		public float m01, m11, m21, m31;
 		public float m02, m12, m22, m32;
 		public float m03, m13, m23, m33;
-
-		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
-
-		public static Matrix4x4 identity {
-			get {
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = 1f; m.m11 = 1f; m.m22 = 1f; m.m33 = 1f;
-				return m;
-			}
-		}
 
 		public float this[int row, int column] {
 			get { return this[row + column * 4]; }
@@ -410,35 +326,6 @@ namespace UnityEngine
 			return r;
 		}
 
-		// General inverse (Gauss-Jordan with partial pivoting); a singular matrix gives the zero matrix.
-		public Matrix4x4 inverse {
-			get {
-				double[,] a = new double[4, 8];
-				for (int r = 0; r < 4; r++) {
-					for (int c = 0; c < 4; c++) a[r, c] = this[r, c];
-					a[r, 4 + r] = 1.0;
-				}
-				for (int c = 0; c < 4; c++) {
-					int pivot = c;
-					for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[pivot, c])) pivot = r;
-					if (Math.Abs(a[pivot, c]) < 1e-12) return zero;
-					if (pivot != c) {
-						for (int k = 0; k < 8; k++) { double t = a[c, k]; a[c, k] = a[pivot, k]; a[pivot, k] = t; }
-					}
-					double p = a[c, c];
-					for (int k = 0; k < 8; k++) a[c, k] /= p;
-					for (int r = 0; r < 4; r++) {
-						if (r == c || a[r, c] == 0.0) continue;
-						double f = a[r, c];
-						for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-					}
-				}
-				Matrix4x4 m = new Matrix4x4();
-				for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) m[r, c] = (float)a[r, 4 + c];
-				return m;
-			}
-		}
-
 		// Full projective transform of a point (divides by w).
 		public Vector3 MultiplyPoint(Vector3 v) {
 			float x = this.m00 * v.x + this.m01 * v.y + this.m02 * v.z + this.m03;
@@ -448,22 +335,6 @@ namespace UnityEngine
 			if (w == 0f) return new Vector3(x, y, z);
 			w = 1f / w;
 			return new Vector3(x * w, y * w, z * w);
-		}
-
-		// Affine transform of a point (ignores the bottom row).
-		public Vector3 MultiplyPoint3x4(Vector3 v) {
-			return new Vector3(
-				this.m00 * v.x + this.m01 * v.y + this.m02 * v.z + this.m03,
-				this.m10 * v.x + this.m11 * v.y + this.m12 * v.z + this.m13,
-				this.m20 * v.x + this.m21 * v.y + this.m22 * v.z + this.m23);
-		}
-
-		// Direction: rotation and scale only, no translation.
-		public Vector3 MultiplyVector(Vector3 v) {
-			return new Vector3(
-				this.m00 * v.x + this.m01 * v.y + this.m02 * v.z,
-				this.m10 * v.x + this.m11 * v.y + this.m12 * v.z,
-				this.m20 * v.x + this.m21 * v.y + this.m22 * v.z);
 		}
 	}
 
@@ -475,31 +346,8 @@ namespace UnityEngine
 		public float a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; this.a = 1f; }
 
-		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-
-		public static Color Lerp(Color a, Color b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
-		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-		public static Color operator *(Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-		public static Color operator *(float d, Color a) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
-
-		// Approximate, like the vectors: the four channels as one 4D difference.
-		public static bool operator ==(Color lhs, Color rhs) {
-			float dr = lhs.r - rhs.r, dg = lhs.g - rhs.g, db = lhs.b - rhs.b, da = lhs.a - rhs.a;
-			return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
-		}
-		public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) {
 			if (!(other is Color)) return false;
@@ -518,45 +366,15 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		private float m_X;
-		private float m_Y;
-		private float m_Width;
-		private float m_Height;
+		public float x { get; set; }
+		public float y { get; set; }
+		public float width { get; set; }
+		public float height { get; set; }
 
-		public Rect(float x, float y, float width, float height) {
-			this.m_X = x; this.m_Y = y; this.m_Width = width; this.m_Height = height;
-		}
-
-		public float x { get { return this.m_X; } set { this.m_X = value; } }
-		public float y { get { return this.m_Y; } set { this.m_Y = value; } }
-		public float width { get { return this.m_Width; } set { this.m_Width = value; } }
-		public float height { get { return this.m_Height; } set { this.m_Height = value; } }
-
-		// Setting one edge keeps the opposite edge where it is.
-		public float xMin { get { return this.m_X; } set { float old = this.xMax; this.m_X = value; this.m_Width = old - value; } }
-		public float yMin { get { return this.m_Y; } set { float old = this.yMax; this.m_Y = value; this.m_Height = old - value; } }
-		public float xMax { get { return this.m_X + this.m_Width; } set { this.m_Width = value - this.m_X; } }
-		public float yMax { get { return this.m_Y + this.m_Height; } set { this.m_Height = value - this.m_Y; } }
-
-		public Vector2 center {
-			get { return new Vector2(this.m_X + this.m_Width / 2f, this.m_Y + this.m_Height / 2f); }
-			set { this.m_X = value.x - this.m_Width / 2f; this.m_Y = value.y - this.m_Height / 2f; }
-		}
-
-		public Vector2 size {
-			get { return new Vector2(this.m_Width, this.m_Height); }
-			set { this.m_Width = value.x; this.m_Height = value.y; }
-		}
-
-		// Includes the min edges, excludes the max edges.
-		public bool Contains(Vector2 point) {
-			return point.x >= this.xMin && point.x < this.xMax && point.y >= this.yMin && point.y < this.yMax;
-		}
-
-		public bool Contains(Vector3 point) { return this.Contains(new Vector2(point.x, point.y)); }
+		public Vector2 size { get { return new Vector2(this.width, this.height); } }
 
 		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", this.m_X, this.m_Y, this.m_Width, this.m_Height);
+			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", this.x, this.y, this.width, this.height);
 		}
 	}
 
@@ -571,10 +389,10 @@ namespace UnityEngine
 		}
 
 		public Vector3 center { get { return this.m_Center; } set { this.m_Center = value; } }
-		public Vector3 size { get { return this.m_Extents * 2f; } set { this.m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return this.m_Extents; } set { this.m_Extents = value; } }
-		public Vector3 min { get { return this.m_Center - this.m_Extents; } set { this.SetMinMax(value, this.max); } }
-		public Vector3 max { get { return this.m_Center + this.m_Extents; } set { this.SetMinMax(this.min, value); } }
+		public Vector3 size { get { return this.m_Extents * 2f; } }
+		public Vector3 extents { get { return this.m_Extents; } }
+		public Vector3 min { get { return this.m_Center - this.m_Extents; } }
+		public Vector3 max { get { return this.m_Center + this.m_Extents; } }
 
 		public void SetMinMax(Vector3 min, Vector3 max) {
 			this.m_Extents = (max - min) * 0.5f;
@@ -587,13 +405,8 @@ namespace UnityEngine
 		}
 
 		public void Encapsulate(Bounds bounds) {
-			this.Encapsulate(bounds.center - bounds.extents);
-			this.Encapsulate(bounds.center + bounds.extents);
-		}
-
-		public bool Contains(Vector3 point) {
-			Vector3 lo = this.min, hi = this.max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
+			this.Encapsulate(bounds.min);
+			this.Encapsulate(bounds.max);
 		}
 
 		public override string ToString() {
@@ -605,27 +418,19 @@ namespace UnityEngine
 	{
 		private int m_Mask;
 
-		public int value { get { return this.m_Mask; } set { this.m_Mask = value; } }
-
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 	}
 
 	public sealed class Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = 0.0174532924f;
-		public const float Rad2Deg = 57.29578f;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int value) { return Math.Abs(value); }
 
 		public static float Clamp(float value, float min, float max) {
 			if (value < min) value = min;
@@ -647,24 +452,13 @@ namespace UnityEngine
 
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		// Halves go to the even neighbour, as the engine rounds.
 		public static float Round(float f) { return (float)Math.Round(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		// Zero counts as positive: Sign(0) == 1.
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Exp(float power) { return (float)Math.Exp(power); }
-		public static float Log(float f) { return (float)Math.Log(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-
-		public static bool Approximately(float a, float b) {
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
 
 		// Wraps t into 0..length (negative t wraps from the top: Repeat(-1, 3) == 2).
 		public static float Repeat(float t, float length) {

@@ -6,8 +6,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
 	public class Texture : Object
 	{
 		public virtual int width { get { return 0; } }
@@ -27,8 +25,6 @@ namespace UnityEngine
 			this.h = Math.Max(0, height);
 			this.pixels = new Color[this.w * this.h];
 		}
-
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 
 		public override int width { get { return this.w; } }
 		public override int height { get { return this.h; } }

@@ -36,11 +36,9 @@ namespace UnityEngine
 		private bool HasParent { get { return !ReferenceEquals(this.parentT, null); } }
 
 		/// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
-		public Transform parent { get { return this.parentT; } set { this.SetParent(value, true); } }
+		public Transform parent { get { return this.parentT; } set { this.SetParent(value); } }
 
-		public void SetParent(Transform parent) { this.SetParent(parent, true); }
-
-		public void SetParent(Transform parent, bool worldPositionStays)
+		public void SetParent(Transform parent)
 		{
 			if (!IsAlive(parent)) parent = null;
 			if (ReferenceEquals(parent, this.parentT)) return;
@@ -57,12 +55,10 @@ namespace UnityEngine
 			if (this.HasParent) this.parentT.children.Remove(this);
 			this.parentT = parent;
 			if (parent != null) parent.children.Add(this);
-			if (worldPositionStays) {
-				this.position = worldPos;
-				this.rotation = worldRot;
-				Vector3 p = parent != null ? parent.lossyScale : Vector3.one;
-				this.localScl = new Vector3(Divide(worldScale.x, p.x), Divide(worldScale.y, p.y), Divide(worldScale.z, p.z));
-			}
+			this.position = worldPos;
+			this.rotation = worldRot;
+			Vector3 p = parent != null ? parent.lossyScale : Vector3.one;
+			this.localScl = new Vector3(Divide(worldScale.x, p.x), Divide(worldScale.y, p.y), Divide(worldScale.z, p.z));
 			if (this.go.activeInHierarchy != wasActive) Messages.SyncTree(this.go);
 		}
 
@@ -111,11 +107,9 @@ namespace UnityEngine
 		/// <summary>Turns about the transform's own axes.</summary>
 		public void Rotate(Vector3 eulerAngles) { this.localRot = this.localRot * Quaternion.Euler(eulerAngles); }
 
-		public void LookAt(Transform target) { this.LookAt(target.position); }
-
-		public void LookAt(Vector3 worldPosition)
+		public void LookAt(Transform target)
 		{
-			Vector3 forward = worldPosition - this.position;
+			Vector3 forward = target.position - this.position;
 			if (forward.sqrMagnitude > 0f) this.rotation = Quaternion.LookRotation(forward, Vector3.up);
 		}
 
@@ -131,8 +125,6 @@ namespace UnityEngine
 			p = Quaternion.Inverse(this.localRot) * (p - this.localPos);
 			return new Vector3(Divide(p.x, this.localScl.x), Divide(p.y, this.localScl.y), Divide(p.z, this.localScl.z));
 		}
-
-		public Vector3 TransformDirection(Vector3 direction) { return this.rotation * direction; }
 
 		public Matrix4x4 localToWorldMatrix {
 			get {

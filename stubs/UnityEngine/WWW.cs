@@ -12,42 +12,30 @@ namespace UnityEngine
 		private readonly Task task;
 		private volatile bool done;
 		private string body = string.Empty;
-		private string failure;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string target = Engine.MapUrl(url);
 			this.task = Task.Run(async () => {
 				try {
 					using (HttpResponseMessage response = await client.GetAsync(target)) {
 						this.body = await response.Content.ReadAsStringAsync();
-						if (!response.IsSuccessStatusCode) this.failure = (int)response.StatusCode + " " + response.ReasonPhrase;
 					}
-				} catch (Exception e) {
-					this.failure = e.Message;
+				} catch (Exception) {
+					// A download that fails leaves the text empty.
 				} finally {
 					this.done = true;
 				}
 			});
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return this.done; } }
 		/// <summary>The reply's body once done ("" before).</summary>
 		public string text { get { return this.done ? this.body : string.Empty; } }
-		/// <summary>Null on success, else what went wrong (once done).</summary>
-		public string error { get { return this.done ? this.failure : null; } }
 
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 
 		/// <summary>Blocks until the download ends (a coroutine waiting on it resumes the next frame).</summary>
-		internal void Wait()
-		{
-			try {
-				this.task.Wait(TimeSpan.FromSeconds(20));
-			} catch (AggregateException) {
-			}
-		}
+		internal void Wait() { this.task.Wait(TimeSpan.FromSeconds(20)); }
 	}
 }

@@ -1,12 +1,8 @@
-// Stand-in for the 2D toolkit's sprites: sprite id or name, colour, scale, sorting order and bounds, kept in a MeshFilter's mesh.
+// Stand-in for the 2D toolkit's sprites: sprite id, colour, scale, sorting order and bounds, kept in a MeshFilter's mesh.
 using System;
 using UnityEngine;
 
 public class tk2dBaseSprite : MonoBehaviour {
-	// There is no sprite collection here: every sprite's art is blank and spriteSize world units big at scale 1
-	// (the host may set it per sprite). Sliced and tiled sprites take their size from dimensions instead.
-	[SerializeField]
-	private Vector2 _spriteSize = new Vector2(1f, 1f);
 	[SerializeField]
 	private Color _color = new Color(1f, 1f, 1f, 1f);
 	[SerializeField]
@@ -14,20 +10,10 @@ public class tk2dBaseSprite : MonoBehaviour {
 	[SerializeField]
 	private int _spriteId;
 	[SerializeField]
-	private string _spriteName;
-	[SerializeField]
 	private int _sortingOrder;
 
 	// The mesh this sprite writes; a copy made by Instantiate makes its own instead of sharing the original's.
 	private Mesh mesh;
-
-	public Vector2 spriteSize {
-		get { return this._spriteSize; }
-		set {
-			this._spriteSize = value;
-			this.UpdateMesh();
-		}
-	}
 
 	public Color color {
 		get { return this._color; }
@@ -49,24 +35,20 @@ public class tk2dBaseSprite : MonoBehaviour {
 
 	public int spriteId {
 		get { return this._spriteId; }
-		set { this.SetSprite(value); }
 	}
 
-	// The sprite shown: its name (when chosen by name) and its bounds at scale 1.
+	// The sprite shown: its bounds at scale 1.
 	public tk2dSpriteDefinition CurrentSprite {
-		get { return new tk2dSpriteDefinition(this._spriteName, new Bounds(Vector3.zero, this.LocalSize())); }
+		get { return new tk2dSpriteDefinition(new Bounds(Vector3.zero, this.LocalSize())); }
 	}
 
-	// Chosen by id: the name is unknown without a collection, so it is cleared.
 	public void SetSprite(int newSpriteId) {
 		this._spriteId = newSpriteId;
-		this._spriteName = null;
 		this.UpdateMesh();
 	}
 
 	// Chosen by name: the id is unknown without a collection, so it becomes -1.
 	public void SetSprite(string spriteName) {
-		this._spriteName = spriteName;
 		this._spriteId = -1;
 		this.UpdateMesh();
 	}
@@ -77,8 +59,9 @@ public class tk2dBaseSprite : MonoBehaviour {
 		return new Bounds(Vector3.zero, new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)));
 	}
 
+	// There is no sprite collection here: every sprite's art is blank and one world unit square at scale 1.
 	protected virtual Vector3 LocalSize() {
-		return new Vector3(this._spriteSize.x, this._spriteSize.y, 0f);
+		return new Vector3(1f, 1f, 0f);
 	}
 
 	protected void Awake() {
@@ -102,8 +85,8 @@ public class tk2dBaseSprite : MonoBehaviour {
 public class tk2dSprite : tk2dBaseSprite {
 }
 
-// Stand-in for the 2D toolkit's sliced sprite: a sprite stretched to dimensions (pixels, 100 to a world unit).
-public class tk2dSlicedSprite : tk2dBaseSprite {
+// The sliced and tiled sprites: a sprite whose size is its dimensions (pixels, 100 to a world unit).
+public abstract class tk2dDimensionedSprite : tk2dBaseSprite {
 	[SerializeField]
 	private Vector2 _dimensions = new Vector2(100f, 100f);
 
@@ -116,38 +99,23 @@ public class tk2dSlicedSprite : tk2dBaseSprite {
 	}
 
 	protected override Vector3 LocalSize() {
-		return new Vector3(this._dimensions.x / tk2dSpriteDefinition.PixelsPerUnit, this._dimensions.y / tk2dSpriteDefinition.PixelsPerUnit, 0f);
+		return new Vector3(this._dimensions.x / 100f, this._dimensions.y / 100f, 0f);
 	}
 }
 
-// Stand-in for the 2D toolkit's tiled sprite: a sprite repeated over dimensions (pixels, 100 to a world unit).
-public class tk2dTiledSprite : tk2dBaseSprite {
-	[SerializeField]
-	private Vector2 _dimensions = new Vector2(100f, 100f);
-
-	public Vector2 dimensions {
-		get { return this._dimensions; }
-		set {
-			this._dimensions = value;
-			this.UpdateMesh();
-		}
-	}
-
-	protected override Vector3 LocalSize() {
-		return new Vector3(this._dimensions.x / tk2dSpriteDefinition.PixelsPerUnit, this._dimensions.y / tk2dSpriteDefinition.PixelsPerUnit, 0f);
-	}
+// Stand-in for the 2D toolkit's sliced sprite: a sprite stretched to its dimensions.
+public class tk2dSlicedSprite : tk2dDimensionedSprite {
 }
 
-// Stand-in for the 2D toolkit's sprite definition: a sprite's name and its bounds at scale 1.
+// Stand-in for the 2D toolkit's tiled sprite: a sprite repeated over its dimensions.
+public class tk2dTiledSprite : tk2dDimensionedSprite {
+}
+
+// Stand-in for the 2D toolkit's sprite definition: a sprite's bounds at scale 1.
 public class tk2dSpriteDefinition {
-	// Pixels of a sliced or tiled sprite's dimensions per world unit.
-	public const float PixelsPerUnit = 100f;
-
-	public readonly string name;
 	private readonly Bounds bounds;
 
-	public tk2dSpriteDefinition(string name, Bounds bounds) {
-		this.name = name;
+	public tk2dSpriteDefinition(Bounds bounds) {
 		this.bounds = bounds;
 	}
 

@@ -25,11 +25,6 @@ public class tk2dUIItem : MonoBehaviour {
 		get { return this.touch; }
 	}
 
-	// True between Press and Release (or until a scroll area's drag cancels the press).
-	public bool IsPressed {
-		get { return this.pressed; }
-	}
-
 	// Host: a finger goes down on the item at the screen pixel. Items that are disabled or on an inactive object
 	// get no input.
 	public void Press(Vector2 screenPos) {
@@ -53,10 +48,7 @@ public class tk2dUIItem : MonoBehaviour {
 		if (!this.pressed) {
 			return;
 		}
-		this.pressed = false;
-		if (this.OnRelease != null) {
-			this.OnRelease();
-		}
+		this.CancelPress();
 		if (this.OnClick != null) {
 			this.OnClick();
 		}

@@ -12,12 +12,10 @@ public class tk2dUIManager : MonoBehaviour {
 	// The scene's manager, made on its own object if there is none.
 	public static tk2dUIManager Instance {
 		get {
-			tk2dUIManager manager = Instance__NoCreate;
-			if (!manager) {
+			if (!Instance__NoCreate) {
 				instance = new GameObject("tk2dUIManager").AddComponent<tk2dUIManager>();
-				manager = instance;
 			}
-			return manager;
+			return instance;
 		}
 	}
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class tk2dUIScrollbar : MonoBehaviour {
 	// How much one ScrollUpFixed or ScrollDownFixed moves the value.
-	public float fixedScrollStep = 0.1f;
+	private const float FixedScrollStep = 0.1f;
 
 	[SerializeField]
 	private float percent;
@@ -29,10 +29,10 @@ public class tk2dUIScrollbar : MonoBehaviour {
 	}
 
 	public void ScrollUpFixed() {
-		this.Value -= this.fixedScrollStep;
+		this.Value -= FixedScrollStep;
 	}
 
 	public void ScrollDownFixed() {
-		this.Value += this.fixedScrollStep;
+		this.Value += FixedScrollStep;
 	}
 }
