@@ -166,7 +166,8 @@ public static class Program
 			if (verb == "call")
 			{
 				MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == member && m.GetParameters().Length == values.Length);
-				if (method == null)
+				// The store's balances and the characters are had only through the game's own paths.
+				if (method == null || c is SoomlaHelper || c is CharacterStockController)
 				{
 					continue;
 				}
