@@ -65,6 +65,7 @@ public static partial class Scenes
 		UIInGameController display = Obj("InGame", ui).AddComponent<UIInGameController>();
 		display.points = Text("Points", display.gameObject);
 		display.money = Text("Money", display.gameObject);
+		display.gameObject.AddComponent<Restartable>();
 		Obj("InGameMenu", ui).AddComponent<InGameMenuController>();
 	}
 

@@ -1,11 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Pays the wheel's prize, shows it in the wheel's prizeWindow and ends the spin.
+/// Pays the wheel's prize and shows it in the wheel's prizeWindow, hidden again when the wheel opens.
 /// </summary>
 public class GAMEWheelOfFortunePrizeShower : MonoBehaviour {
 
 	public tk2dTextMesh prizeText;
+
+	private void OnEnable() {
+		GetComponent<GUIWheelOfFortune>().prizeWindow.SetActive(false);
+	}
 
 	public void ShowPrizeMoney(int amount) {
 		SoomlaHelper.UpdateMoney(amount);
@@ -27,7 +31,6 @@ public class GAMEWheelOfFortunePrizeShower : MonoBehaviour {
 	private void Show(string prize) {
 		prizeText.text = prize;
 		GetComponent<GUIWheelOfFortune>().prizeWindow.SetActive(true);
-		GUIWheelOfFortune.isSpinning = false;
 		GUIWheelOfFortune.isUsed = true;
 	}
 }

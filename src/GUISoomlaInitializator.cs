@@ -18,7 +18,6 @@ public class GUISoomlaInitializator : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-			// This subscription is outside the init guard, so every Start adds another handler.
 			ProfileEvents.OnInviteFinished += onInviteFinished;
 
 		if(!init)
@@ -26,6 +25,11 @@ public class GUISoomlaInitializator : MonoBehaviour
 			SoomlaProfile.Initialize();
 			init = true;
 		}
+	}
+
+	void OnDestroy()
+	{
+		ProfileEvents.OnInviteFinished -= onInviteFinished;
 	}
 
 	public void onInviteFinished(Provider provider, string requestId, List<string> invitedIds, string userPayload)

@@ -51,9 +51,9 @@ public class OptionsController : MonoBehaviour
 	{
 		// Both band arrays need at least 5 entries.
 		for(int i=0; i<5; i++)
-			bandsMusic[i].SetActive(i < Mathf.Floor(volM * 5));
+			bandsMusic[i].SetActive(i < Mathf.Round(volM * 5));
 		for(int i=0; i<5; i++)
-			bandsSFX[i].SetActive(i < Mathf.Floor(volS * 5));
+			bandsSFX[i].SetActive(i < Mathf.Round(volS * 5));
 	}
 
 	void OnDisable()

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The in-game display: the run's points and the coins including those cached during the run.
+/// The in-game display: the run's points and the coins including those cached during the run. Needs
+/// a Restartable on its object to read the balance at the start of each run.
 /// </summary>
 public class UIInGameController : MonoBehaviour {
 
@@ -9,7 +10,7 @@ public class UIInGameController : MonoBehaviour {
 
 	public tk2dTextMesh money;
 
-	private void Start() {
+	private void Restart() {
 		money.text = SoomlaHelper.UpdateMoney().ToString();
 	}
 

@@ -117,6 +117,8 @@ public class GameOverTests : SceneTest
 		next.transform.position = rock.transform.position + new Vector3(0, -6 * next.seed - 0.1f, 0);
 		filter.apply(next);
 		Assert.True(next.gameObject.activeSelf);
+		filter.apply(next);
+		Assert.True(next.gameObject.activeSelf);
 	}
 
 	[Fact]

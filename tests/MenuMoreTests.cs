@@ -63,8 +63,10 @@ public class MenuMoreTests : SceneTest
 		Assert.Equal(0, StoreInventory.GetItemBalance("shell_currency"));
 		Assert.NotNull(GameObject.Find("InviteFriend"));
 
+		Run("load Game", "frames 3", "load Menu", "frames 3", "tap FreeMoneyButton");
 		SoomlaProfile.QueueInvitedFriends("a", "b", "c", "d", "e");
 		Run("tap InviteFriend");
+		Assert.False(Logged("no receiver"));
 		Assert.Equal(100, StoreInventory.GetItemBalance("shell_currency"));
 		Assert.Equal(1, StoreInventory.GetItemBalance("user_has_invited"));
 		Assert.Equal("100", Shown("FreeMoneyText"));
@@ -114,6 +116,7 @@ public class MenuMoreTests : SceneTest
 
 		Run("tap OptionsButton", "frames 1");
 		Assert.Equal(3, Lit("MusicBand"));
+		Assert.Equal(1, Lit("SFXBand"));
 		Run("tap ClearData");
 		Assert.Equal(0, PlayerPrefs.GetInt("IsInitialRunFromMainMenu"));
 	}

@@ -88,6 +88,7 @@ public class PrizeTests : SceneTest, IDisposable
 		MainController.isDead = true;
 		Run("tap Exit", "frames 2");
 		Assert.False(MainController.isDead);
+		Assert.Equal("99", Label("Money"));
 	}
 
 	[Fact]
@@ -185,7 +186,8 @@ public class PrizeTests : SceneTest, IDisposable
 		Assert.False(Find("Back").activeSelf || Find("Play").activeSelf);
 		Run("tap Spin", "wait 3");
 		int paid = int.Parse(Label("WheelPrizeText"));
-		Assert.Contains(paid, new[] { 100, 75, 50 });
+		Assert.Equal("Money" + paid, Wheel.prizes[Wheel.sector].ToString());
+		Assert.NotEqual(Wheel.Z, Wheel.tWheel.eulerAngles.z);
 		Assert.Equal(before + paid, Coins);
 		Assert.Contains(GA_Wrapper.Events, e => e.Contains("WheelOfFortunePrize:Money" + paid));
 		Assert.True(Find("Play").activeSelf);
@@ -198,6 +200,11 @@ public class PrizeTests : SceneTest, IDisposable
 		Assert.True(Find("Prize").activeSelf);
 		Assert.False(Find("Notification").activeSelf);
 		Assert.Empty(NotificationManager.Sent);
+
+		Run("tap Exit", "frames 2");
+		GameOver();
+		Wheel.OpenAndRestart();
+		Assert.False(Find("WheelPrize").activeSelf);
 	}
 
 	[Fact]
