@@ -98,12 +98,12 @@ public static class Program
 			case "collide":
 			case "trigger":
 			case "part":
-				GameObject first = GameObject.Find(a[1]), second = GameObject.Find(a[2]);
+				GameObject first = Touched(a[1]), second = Touched(a[2]);
 				if (first == null || second == null)
 				{
 					return "no object " + (first == null ? a[1] : a[2]) + "\n";
 				}
-				if (a[0] == "collide") Engine.Collide(first, second);
+				if (a[0] == "collide") Engine.Collide(first, second, a.Length > 4 ? new Vector2(Number(a[3]), Number(a[4])) : Vector2.zero);
 				else if (a[0] == "trigger") Engine.Trigger(first, second);
 				else Engine.Separate(first, second);
 				break;
@@ -156,11 +156,12 @@ public static class Program
 
 	/// <summary>
 	/// The editor's inspector: sets or reads a public field or property, or calls a public method,
-	/// of the first component of go that has it.
+	/// of the first component of go that has it, the game's scripts before the engine's components.
 	/// </summary>
 	static string Inspect(GameObject go, string verb, string member, string[] values)
 	{
-		foreach (Component c in go.GetComponents<Component>())
+		Component[] components = go.GetComponents<Component>().OrderBy(c => c.GetType().Assembly == typeof(Component).Assembly).ToArray();
+		foreach (Component c in components)
 		{
 			Type type = c.GetType();
 			if (verb == "call")
@@ -189,6 +190,12 @@ public static class Program
 			else property.SetValue(c, value);
 			return string.Empty;
 		}
+		// As a button set to send a message, which reaches the scripts' private methods too.
+		if (verb == "call" && values.Length == 0 && !components.Any(c => c is SoomlaHelper || c is CharacterStockController))
+		{
+			go.SendMessage(member);
+			return string.Empty;
+		}
 		return go.name + " has no " + member + "\n";
 	}
 
@@ -209,6 +216,12 @@ public static class Program
 	static string Text(object value)
 	{
 		return value is IEnumerable && !(value is string) ? string.Join(", ", ((IEnumerable)value).Cast<object>()) : Convert.ToString(value, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The first active object so called that has a collider, else the first so called.</summary>
+	static GameObject Touched(string name)
+	{
+		return Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && o.GetComponent<Collider2D>() != null) ?? GameObject.Find(name);
 	}
 
 	static tk2dUIItem Item(string name)

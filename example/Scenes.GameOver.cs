@@ -7,12 +7,10 @@ public static partial class Scenes
 	static partial void GameObstacles()
 	{
 		// Built before WallController's "Claw" wall (made in its Awake, same place), so Find("Claw") meets this
-		// animated one; it carries the claw's kill too, so a contact with "Claw" by name starts the scene.
+		// animated one, which AnimationClaw moves; the wall, with its collider, is the claw that kills.
 		GameObject claw = Obj("Claw", Find("Walls"), 0, 5.9f);
-		claw.AddComponent<BoxCollider2D>();
 		claw.AddComponent<tk2dSprite>();
 		Animator(claw, "Claw", "ClawReverse");
-		claw.AddComponent<DeathClawObstacle>();
 
 		Obj("ObstaclePool").AddComponent<ObstaclePool>();
 		Obj("Obstacle Root").AddComponent<ObstacleRoot>();
@@ -24,7 +22,7 @@ public static partial class Scenes
 
 		MoneyObstacle coin = Prefab<MoneyObstacle>("Coin");
 		coin.gameObject.AddComponent<CircleCollider2D>().isTrigger = true;
-		coin.gameObject.AddComponent<GAMESfxPlayer>();
+		coin.gameObject.AddComponent<GAMESfxPlayer>().clip = new AudioClip("coin");
 
 		MoleObstacle mole = Prefab<MoleObstacle>("MoleRun");
 		mole.minSeed = 2;
@@ -46,7 +44,7 @@ public static partial class Scenes
 		worm.maxSeed = 4;
 		worm.faces = new[] { 0, 1, 2 };
 		worm.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
-		worm.gameObject.AddComponent<GAMESfxPlayer>();
+		worm.gameObject.AddComponent<GAMESfxPlayer>().clip = new AudioClip("worm");
 		Obj("Face", worm.gameObject).AddComponent<tk2dSprite>();
 
 		GhostObstacle ghost = Prefab<GhostObstacle>("Ghost");

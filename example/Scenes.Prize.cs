@@ -63,13 +63,14 @@ public static partial class Scenes
 		wheel.btnPlay = Btn("Play", wheelWindow, wheel, "RestartGame");
 		wheel.btnBack.isHideButton = wheel.btnPlay.isHideButton = true;
 		Button("WheelClose", wheelWindow, wheel, "OpenGameOverWindow");
-		// Eight sectors; the first daily spin (power 23000, stopSpeed 10000) stops on sector 2.
+		// Eight sectors; the first daily spin (power 23000, stopSpeed 10000) stops on sector 2. A random
+		// spin's power of 40 to 90 turns of 360 gives a turn of about 104 to 525 degrees, over a full circle.
 		wheel.prizes = new[]
 		{
 			GUIWheelOfFortune.PrizeType.Money100, GUIWheelOfFortune.PrizeType.Money50, GUIWheelOfFortune.PrizeType.Jackpot, GUIWheelOfFortune.PrizeType.Money75,
 			GUIWheelOfFortune.PrizeType.Money50, GUIWheelOfFortune.PrizeType.Money100, GUIWheelOfFortune.PrizeType.Money75, GUIWheelOfFortune.PrizeType.Money50,
 		};
-		wheel.SpinRange = new Vector2(40, 60);
+		wheel.SpinRange = new Vector2(40, 90);
 		wheel.stopSpeed = 10000;
 		wheel.windowGameOver = over;
 		wheel.prizeWindow = Obj("WheelPrize", wheelWindow);

@@ -153,7 +153,7 @@ public class GameRunTests : SceneTest
 		PlayerPrefs.SetFloat("VolumeSFX", 0.5f);
 		Load("Game");
 		AudioSource source = Find("Sfx").GetComponent<AudioSource>();
-		Engine.Collide(Find("Player"), Find("Bottom"), new Vector2(6, 8));
+		Run("collide Player Bottom 6 8");
 		Assert.Equal(("impact", 0.5f), (source.Played.Last().clip.name, source.Played.Last().volume));
 
 		Run("collide Player Claw");

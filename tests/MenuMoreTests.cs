@@ -84,13 +84,10 @@ public class MenuMoreTests : SceneTest
 	public void MoneyMessagesChangeTheBalance()
 	{
 		Run("frames 3", "tap FreeMoneyButton");
-		GameObject window = Find("FreeMoney");
-		window.SendMessage("SoomlaAdd100Money");
-		window.SendMessage("SoomlaAdd20Money");
-		window.SendMessage("SubMoreMoney");
+		Run("call FreeMoney SoomlaAdd100Money", "call FreeMoney SoomlaAdd20Money", "call FreeMoney SubMoreMoney");
 		Assert.Equal(20, StoreInventory.GetItemBalance("shell_currency"));
 		Assert.Equal("20", Shown("FreeMoneyText"));
-		window.GetComponent<FreeMoneyController>().Add100Money();
+		Find("FreeMoney").GetComponent<FreeMoneyController>().Add100Money();
 		Assert.Equal(120, StoreInventory.GetItemBalance("shell_currency"));
 		Assert.Equal("120", Shown("FreeMoneyText"));
 	}

@@ -110,9 +110,9 @@ public class MenuWindowTests : SceneTest
 		AudioSource music = Find("Music").GetComponent<AudioSource>();
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.75f, music.volume);
-		GAMEMusicController.Pause();
+		Run("call Music Pause");
 		Assert.False(music.isPlaying);
-		GAMEMusicController.Resume();
+		Run("call Music Resume");
 		Assert.True(music.isPlaying);
 
 		Load("Game");

@@ -184,7 +184,7 @@ public class PrizeTests : SceneTest, IDisposable
 		GameOver();
 		Run("tap RestartOrDaily", "frames 1");
 		Assert.False(Find("Back").activeSelf || Find("Play").activeSelf);
-		Run("tap Spin", "wait 3");
+		Run("tap Spin", "wait 4");
 		int paid = int.Parse(Label("WheelPrizeText"));
 		Assert.Equal("Money" + paid, Wheel.prizes[Wheel.sector].ToString());
 		Assert.NotEqual(Wheel.Z, Wheel.tWheel.eulerAngles.z);
