@@ -57,17 +57,26 @@ public class GameOverTests : SceneTest
 
 		int mark = Engine.Logs.Count;
 		Run("collide Player " + coin.name);
+		Wait(0.5f);
+		// In flight its collider is off, so another contact pays nothing. A pooled coin enabled and
+		// touched in one frame has its Start run first, so its sound (a blank clip) plays.
+		Run("collide Player " + coin.name);
+		MoneyObstacle fresh = (MoneyObstacle)UnityEngine.Object.FindObjectOfType<ObstacleGenerator>().chances[1].pool.First(c => c != coin);
+		fresh.gameObject.SetActive(true);
+		fresh.Reset();
+		Run("collide Player " + fresh.name);
+		Assert.Null(Find("Sfx").GetComponent<AudioSource>().Played.Last().clip);
 		Wait(1.1f);
 		Assert.True(Vector3.Distance(corner, coin.transform.position) < 0.01f);
 		Assert.False(coin.gameObject.activeSelf);
 		Assert.Equal("ObstaclePool", coin.transform.parent.name);
-		Assert.Equal(1, GAMEMoneyController.GetCachedMoney(false));
-		Assert.Equal("1", Find("Money").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal(2, GAMEMoneyController.GetCachedMoney(false));
+		Assert.Equal("2", Find("Money").GetComponent<tk2dTextMesh>().text);
 		Assert.Equal(0, StoreInventory.GetItemBalance("shell_currency"));
 
 		Engine.Pause(true);
-		Assert.Equal(1, StoreInventory.GetItemBalance("shell_currency"));
-		Assert.Equal(1, StoreInventory.GetItemBalance("achievement_money_collect"));
+		Assert.Equal(2, StoreInventory.GetItemBalance("shell_currency"));
+		Assert.Equal(2, StoreInventory.GetItemBalance("achievement_money_collect"));
 		Assert.False(ErrorsSince(mark));
 	}
 

@@ -148,7 +148,10 @@ public class ToolTests : SceneTest
 
 		Frames(65);
 		Assert.False(anim.Paused);
-		var played = Enumerable.Range(0, 6).Select(i => { anim.Stop(); Frames(1); return anim.CurrentClip.name; }).ToList();
+		// Each once-clip ends after its frames (0.5 s); the next is held 3 s, then plays.
+		Run("wait 0.5");
+		Assert.True(anim.Playing && anim.Paused);
+		var played = Enumerable.Range(0, 6).Select(i => { Run("wait 3.5"); return anim.CurrentClip.name; }).ToList();
 		Assert.True(played.Distinct().Count() > 1);
 	}
 

@@ -82,19 +82,22 @@ namespace UnityEngine
 
 		public static void Collide(GameObject a, GameObject b, Vector2 relativeVelocity = default(Vector2))
 		{
+			if (!Touching(a, b)) return;
 			Deliver(a, "OnCollisionEnter2D", new Collision2D(b, relativeVelocity));
 			Deliver(b, "OnCollisionEnter2D", new Collision2D(a, relativeVelocity));
 		}
 
 		public static void Trigger(GameObject a, GameObject b)
 		{
-			Collider2D ca = ColliderOf(a), cb = ColliderOf(b);
+			Collider2D ca = ColliderOf(a, true), cb = ColliderOf(b, true);
+			if (!Touching(a, b)) return;
 			Deliver(a, "OnTriggerEnter2D", cb);
 			Deliver(b, "OnTriggerEnter2D", ca);
 		}
 
 		public static void Separate(GameObject a, GameObject b)
 		{
+			if (!Touching(a, b)) return;
 			Deliver(a, "OnCollisionExit2D", new Collision2D(b, default(Vector2)));
 			Deliver(b, "OnCollisionExit2D", new Collision2D(a, default(Vector2)));
 		}
@@ -177,12 +180,21 @@ namespace UnityEngine
 			return op;
 		}
 
-		private static Collider2D ColliderOf(GameObject go)
+		private static Collider2D ColliderOf(GameObject go, bool required)
 		{
 			Collider2D c = go.GetComponent<Collider2D>();
 			if (c == null) c = go.GetComponentInChildren<Collider2D>();
-			if (c == null) throw new ArgumentException(go.name + " has no Collider2D for a trigger contact");
+			if (c == null && required) throw new ArgumentException(go.name + " has no Collider2D for a trigger contact");
 			return c;
+		}
+
+		/// <summary>No contact where either collider is disabled (an object with none takes it); pending Starts run first, as they do before the physics step.</summary>
+		private static bool Touching(GameObject a, GameObject b)
+		{
+			Collider2D ca = ColliderOf(a, false), cb = ColliderOf(b, false);
+			if ((ca != null && !ca.enabled) || (cb != null && !cb.enabled)) return false;
+			RunStarts();
+			return true;
 		}
 
 		/// <summary>Contact and application messages reach every script of an active object, enabled or not, as the engine does.</summary>

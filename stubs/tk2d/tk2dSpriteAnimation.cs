@@ -1,4 +1,4 @@
-// Stand-in for the 2D toolkit's sprite animation: a library of named clips, and an animator that plays, pauses, resumes and stops one.
+// Stand-in for the 2D toolkit's sprite animation: a library of named clips of blank frames, and an animator that plays, pauses, resumes and stops one, ending a once-clip after its frames.
 using System;
 using UnityEngine;
 
@@ -6,10 +6,20 @@ public class tk2dSpriteAnimation : MonoBehaviour {
 	public tk2dSpriteAnimationClip[] clips;
 }
 
-// A clip has no frames here (blank art): it is known by its name and plays, looping, until stopped.
+// A frame is blank art here; a clip's frames only give its length at its fps.
+[Serializable]
+public class tk2dSpriteAnimationFrame {
+}
+
+// A Loop clip (the default) plays until stopped; a Once clip stops after frames.Length / fps seconds.
 [Serializable]
 public class tk2dSpriteAnimationClip {
+	public enum WrapMode { Loop, Once }
+
 	public string name;
+	public tk2dSpriteAnimationFrame[] frames = new tk2dSpriteAnimationFrame[0];
+	public float fps;
+	public WrapMode wrapMode;
 }
 
 public class tk2dSpriteAnimator : MonoBehaviour {
@@ -19,6 +29,7 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	private tk2dSpriteAnimationClip currentClip;
 	private bool playing;
 	private bool paused;
+	private float clipTime;
 
 	public tk2dSpriteAnimation Library {
 		get { return this.library; }
@@ -65,6 +76,7 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		this.currentClip = clip;
 		this.playing = clip != null;
 		this.paused = false;
+		this.clipTime = 0;
 	}
 
 	public void Pause() {
@@ -78,5 +90,16 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	public void Stop() {
 		this.playing = false;
 		this.paused = false;
+	}
+
+	// A playing, unpaused clip advances by the frame's time.
+	private void Update() {
+		if (!this.playing || this.paused) {
+			return;
+		}
+		this.clipTime += Time.deltaTime;
+		if (this.currentClip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && this.clipTime * this.currentClip.fps >= this.currentClip.frames.Length) {
+			this.Stop();
+		}
 	}
 }
