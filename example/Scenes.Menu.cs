@@ -79,14 +79,7 @@ public static partial class Scenes
 		icon.AddComponent<tk2dSprite>();
 		icon.AddComponent<ShopCardIconCreator>();
 		icon.AddComponent<GUIInShopCharSizeController>();
-		// Once-clips of four blank frames at 8 fps: each ends after half a second.
-		foreach (tk2dSpriteAnimationClip clip in Animator(icon, "idle", "dig").Library.clips)
-		{
-			clip.frames = new tk2dSpriteAnimationFrame[4];
-			clip.fps = 8;
-			clip.wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
-		}
-		icon.AddComponent<CharAnimationController>();
+		CharacterClips(icon, "idle", "dig");
 		GameObject description = Text("Description", card).gameObject;
 		description.AddComponent<ShopCardDescriptionGenerator>();
 		Text("Name", description);

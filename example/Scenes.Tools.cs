@@ -50,14 +50,7 @@ public static partial class Scenes
 		Obj("Pulse").AddComponent<tk2dSprite>().gameObject.AddComponent<GUIButtonPulse>();
 		Obj("Beam").AddComponent<PrizeBeamSpinController>().spinSpeed = 90;
 		GameObject character = Obj("CharAnim");
-		// Once-clips of four blank frames at 8 fps: each ends after half a second.
-		foreach (tk2dSpriteAnimationClip clip in Animator(character, "Idle", "Blink", "Wave").Library.clips)
-		{
-			clip.frames = new tk2dSpriteAnimationFrame[4];
-			clip.fps = 8;
-			clip.wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
-		}
-		character.AddComponent<CharAnimationController>();
+		CharacterClips(character, "Idle", "Blink", "Wave");
 		Obj("MachineLine").AddComponent<MachineLine>();
 		Obj("CutRadius").AddComponent<CutRadiusChecker>();
 	}

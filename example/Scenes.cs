@@ -127,6 +127,18 @@ public static partial class Scenes
 		return animator;
 	}
 
+	/// <summary>A character's once-clips of four blank frames at 8 fps (half a second each), alternated by its CharAnimationController.</summary>
+	static void CharacterClips(GameObject go, params string[] clips)
+	{
+		foreach (tk2dSpriteAnimationClip clip in Animator(go, clips).Library.clips)
+		{
+			clip.frames = new tk2dSpriteAnimationFrame[4];
+			clip.fps = 8;
+			clip.wrapMode = tk2dSpriteAnimationClip.WrapMode.Once;
+		}
+		go.AddComponent<CharAnimationController>();
+	}
+
 	/// <summary>Any object of the scene being built, active or not.</summary>
 	public static GameObject Find(string name)
 	{

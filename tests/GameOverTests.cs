@@ -59,13 +59,13 @@ public class GameOverTests : SceneTest
 		Run("collide Player " + coin.name);
 		Wait(0.5f);
 		// In flight its collider is off, so another contact pays nothing. A pooled coin enabled and
-		// touched in one frame has its Start run first, so its sound (a blank clip) plays.
+		// touched in one frame has its Start run first, so its sound plays.
 		Run("collide Player " + coin.name);
 		MoneyObstacle fresh = (MoneyObstacle)UnityEngine.Object.FindObjectOfType<ObstacleGenerator>().chances[1].pool.First(c => c != coin);
 		fresh.gameObject.SetActive(true);
 		fresh.Reset();
 		Run("collide Player " + fresh.name);
-		Assert.Null(Find("Sfx").GetComponent<AudioSource>().Played.Last().clip);
+		Assert.Equal("coin", Find("Sfx").GetComponent<AudioSource>().Played.Last().clip.name);
 		Wait(1.1f);
 		Assert.True(Vector3.Distance(corner, coin.transform.position) < 0.01f);
 		Assert.False(coin.gameObject.activeSelf);
