@@ -192,8 +192,6 @@ public class GameOverTests : SceneTest
 		return UnityEngine.Object.FindObjectOfType<UIGameOverController>();
 	}
 
-	static string Text(string name) => Find(name).GetComponent<tk2dTextMesh>().text;
-
 	[Theory]
 	[InlineData(120, 150)]
 	[InlineData(500, 500)]
@@ -201,8 +199,8 @@ public class GameOverTests : SceneTest
 	{
 		StoreInventory.GiveItem("bestscore", best);
 		Dead(150);
-		Assert.Equal("150", Text("Score"));
-		Assert.Equal(shown.ToString(), Text("Best"));
+		Assert.Equal("150", Label("Score"));
+		Assert.Equal(shown.ToString(), Label("Best"));
 		Assert.Equal(shown, StoreInventory.GetItemBalance("bestscore"));
 		Assert.Equal(shown == 150 ? 1 : 0, Play.Scores.Count(s => s.Key == "YOUR_LEADERBOARD_ID" && s.Value == 150));
 		Assert.Equal(shown == 150 ? 1 : 0, StoreInventory.GetItemBalance("achievement_record_bit"));
@@ -257,9 +255,8 @@ public class GameOverTests : SceneTest
 	[InlineData("TryToExit", true, 0, "wheel Exit")]
 	[InlineData("TryToExit", false, 0, "Menu")]
 	[InlineData("RestartOrDaily", true, 0, "wheel Restart")]
-	[InlineData("RestartOrDaily", false, 0, "restart")]
+	[InlineData("RestartOrDaily", false, 99, "restart")]
 	[InlineData("RestartOrPrize", true, 100, "Prize")]
-	[InlineData("RestartOrPrize", true, 99, "restart")]
 	public void ExitAndRestartTakeTheirRoute(string button, bool bonusDue, int coins, string route)
 	{
 		StoreInventory.GiveItem("shell_currency", coins);

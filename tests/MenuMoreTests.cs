@@ -9,11 +9,6 @@ using Xunit;
 
 public class MenuMoreTests : SceneTest
 {
-	static string Shown(string name)
-	{
-		return Find(name).GetComponent<tk2dTextMesh>().text;
-	}
-
 	static int Lit(string prefix)
 	{
 		return Enumerable.Range(0, 5).Count(i => Find(prefix + i).activeSelf);
@@ -24,7 +19,7 @@ public class MenuMoreTests : SceneTest
 	{
 		Run("frames 3", "tap FreeMoneyButton", "tap ViewAds");
 		Assert.Equal(20, StoreInventory.GetItemBalance("shell_currency"));
-		Assert.Equal("20", Shown("FreeMoneyText"));
+		Assert.Equal("20", Label("FreeMoneyText"));
 		Assert.All(Object.FindObjectsOfType<GUIMoneyDisplay>(), d => Assert.Equal("20", d.text.text));
 		Assert.Equal("WATCH A VIDEO", Find("ViewAds").transform.Find("Description").GetComponent<tk2dTextMesh>().text);
 		Assert.Contains("design:ViewAdvertisiment:ADS", GA_Wrapper.Events);
@@ -37,7 +32,7 @@ public class MenuMoreTests : SceneTest
 		Run("frames 3", "tap FreeMoneyButton");
 		Find("FreeMoney").GetComponent<FreeMoneyController>().forceBreak = true;
 		Run("tap ViewAds");
-		Assert.Equal("CHECK YOUR INTERNET CONNECTION", Shown("ErrorText"));
+		Assert.Equal("CHECK YOUR INTERNET CONNECTION", Label("ErrorText"));
 		Assert.Equal(20, StoreInventory.GetItemBalance("shell_currency"));
 
 		Run("tap ErrorClose");
@@ -69,7 +64,7 @@ public class MenuMoreTests : SceneTest
 		Assert.False(Logged("no receiver"));
 		Assert.Equal(100, StoreInventory.GetItemBalance("shell_currency"));
 		Assert.Equal(1, StoreInventory.GetItemBalance("user_has_invited"));
-		Assert.Equal("100", Shown("FreeMoneyText"));
+		Assert.Equal("100", Label("FreeMoneyText"));
 		Assert.Contains("design:InviteFriend:facebook", GA_Wrapper.Events);
 
 		SoomlaProfile.QueueInvitedFriends("f", "g", "h", "i", "j");
@@ -86,10 +81,10 @@ public class MenuMoreTests : SceneTest
 		Run("frames 3", "tap FreeMoneyButton");
 		Run("call FreeMoney SoomlaAdd100Money", "call FreeMoney SoomlaAdd20Money", "call FreeMoney SubMoreMoney");
 		Assert.Equal(20, StoreInventory.GetItemBalance("shell_currency"));
-		Assert.Equal("20", Shown("FreeMoneyText"));
+		Assert.Equal("20", Label("FreeMoneyText"));
 		Find("FreeMoney").GetComponent<FreeMoneyController>().Add100Money();
 		Assert.Equal(120, StoreInventory.GetItemBalance("shell_currency"));
-		Assert.Equal("120", Shown("FreeMoneyText"));
+		Assert.Equal("120", Label("FreeMoneyText"));
 	}
 
 	[Fact]
@@ -149,10 +144,10 @@ public class MenuMoreTests : SceneTest
 	public void KeysQuitShowTheCharacterClearDataAndATouchOnFirstRunStartsAgain()
 	{
 		Run("frames 3", "key Q");
-		Assert.Equal("DIGGERID", Shown("ErrorText"));
-		Assert.Equal("CURRENT CHAR", Shown("ErrorHead"));
+		Assert.Equal("DIGGERID", Label("ErrorText"));
+		Assert.Equal("CURRENT CHAR", Label("ErrorHead"));
 		Run("key Space");
-		Assert.Equal("ALL DATA CLEARED", Shown("ErrorText"));
+		Assert.Equal("ALL DATA CLEARED", Label("ErrorText"));
 		Assert.Equal(0, StoreInventory.GetItemBalance("diggerId"));
 		Run("touch 10 10", "frames 2", "release");
 		Assert.Equal(1, StoreInventory.GetItemBalance("diggerId"));
@@ -195,7 +190,7 @@ public class MenuMoreTests : SceneTest
 		GoogleAchievementsController.AddAchievement("achievement_miner", 3);
 		GoogleAchievementsController.AddAchievement("achievement_miner", 3);
 		Assert.Equal(6, PlayGamesPlatform.Instance.Steps["achievement_miner"]);
-		Assert.Equal("ACHIEVEMENT_MINER: 3 (TRUE)", Shown("ErrorText"));
+		Assert.Equal("ACHIEVEMENT_MINER: 3 (TRUE)", Label("ErrorText"));
 	}
 
 	[Fact]
@@ -203,15 +198,15 @@ public class MenuMoreTests : SceneTest
 	{
 		Frames(3);
 		GUIErrorMessage.ShowMessage("%raw text", "head");
-		Assert.Equal("%raw text", Shown("ErrorText"));
-		Assert.Equal("HEAD", Shown("ErrorHead"));
+		Assert.Equal("%raw text", Label("ErrorText"));
+		Assert.Equal("HEAD", Label("ErrorHead"));
 		Assert.Equal("ErrorCommit is not live\n", Run("tap ErrorCommit"));
 		Assert.Equal(15, Find("ErrorCommit").GetComponent<tk2dSprite>().spriteId);
 
 		int sent = 0;
 		Messenger.AddListener("ping", () => sent++);
 		GUIErrorMessage.ShowMessage("sure?", "%head", "ping");
-		Assert.Equal("SURE?", Shown("ErrorText"));
+		Assert.Equal("SURE?", Label("ErrorText"));
 		ButtonColorControler commit = Find("ErrorCommit").GetComponent<ButtonColorControler>();
 		Assert.Equal(2, commit.GetComponent<tk2dSprite>().spriteId);
 		commit.LetMeHide();

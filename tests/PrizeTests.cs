@@ -16,7 +16,6 @@ public class PrizeTests : SceneTest, IDisposable
 	static int Coins => StoreInventory.GetItemBalance("shell_currency");
 	static int NextTime => StoreInventory.GetItemBalance("daily_next_time");
 	static string Sound => Find("Sfx").GetComponent<AudioSource>().Played.Last().clip.name;
-	static string Label(string name) => Find(name).GetComponent<tk2dTextMesh>().text;
 
 	// The time server's clock on 3 May 2020 at h:m UTC, and the game's minute count for it.
 	static void At(int h, int m) => TimeServer.Now = () => new DateTime(2020, 5, 3, h, m, 0, DateTimeKind.Utc);

@@ -1,3 +1,4 @@
+global using static Scenes;
 using System;
 using System.IO;
 using System.Linq;
@@ -46,9 +47,10 @@ public abstract class SceneTest : IDisposable
 		return Engine.Logs.Any(l => l.Contains(text));
 	}
 
-	protected static GameObject Find(string name)
+	/// <summary>The text shown by the text mesh of the object so called.</summary>
+	protected static string Label(string name)
 	{
-		return Engine.Objects.FirstOrDefault(o => o.name == name);
+		return Find(name).GetComponent<tk2dTextMesh>().text;
 	}
 
 	public void Dispose()

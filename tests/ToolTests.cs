@@ -120,6 +120,8 @@ public class ToolTests : SceneTest
 		Frames(1);
 		Assert.True(drip.vertices[1] == new Vector3(-1, 0, -1));
 		ParticleSystem drops = Get<ParticleSystem>("Drops");
+		drops.startDelay = -1;
+		Find("Drip").SendMessage("Start");
 		Assert.InRange(drops.startDelay, 0, 9);
 		Assert.InRange(drops.emissionRate, 0.01f, 0.1f);
 	}

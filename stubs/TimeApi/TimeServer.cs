@@ -49,14 +49,10 @@ namespace TimeApi
 			}
 		}
 
-		/// <summary>Writes the time in the format's escapes: \D = MM/dd/yy, \H = hour 00-23, \I = hour 01-12, \M = minutes;
-		/// every other character is copied. An empty format gives the ISO 8601 form.</summary>
+		/// <summary>Writes the time in the format's escapes: \D = MM/dd/yy, \H = hour 00-23, \M = minutes;
+		/// every other character is copied.</summary>
 		private static string Format(DateTime time, string format)
 		{
-			if (string.IsNullOrEmpty(format))
-			{
-				return time.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
-			}
 			StringBuilder text = new StringBuilder();
 			for (int i = 0; i < format.Length; i++)
 			{
@@ -67,7 +63,6 @@ namespace TimeApi
 					{
 						case 'D': field = "MM/dd/yy"; break;
 						case 'H': field = "HH"; break;
-						case 'I': field = "hh"; break;
 						case 'M': field = "mm"; break;
 					}
 				}
@@ -125,21 +120,9 @@ namespace TimeApi
 					string[] parts = (request ?? string.Empty).Split(' ');
 					string status = "404 Not Found";
 					string body = "not found";
-					if (parts.Length >= 2 && parts[0] != "GET")
-					{
-						status = "405 Method Not Allowed";
-						body = "only GET";
-					}
-					else if (parts.Length >= 2)
+					if (parts.Length >= 2)
 					{
 						string target = parts[1];
-						int scheme = target.IndexOf("://", StringComparison.Ordinal);
-						if (scheme >= 0)
-						{
-							// An absolute target (as a proxy gets it): keep its path and query.
-							int slash = target.IndexOf('/', scheme + 3);
-							target = slash >= 0 ? target.Substring(slash) : "/";
-						}
 						int question = target.IndexOf('?');
 						string path = question >= 0 ? target.Substring(0, question) : target;
 						string query = question >= 0 ? target.Substring(question + 1) : string.Empty;
