@@ -167,8 +167,7 @@ public static class Program
 			if (verb == "call")
 			{
 				MethodInfo method = type.GetMethods().FirstOrDefault(m => m.Name == member && m.GetParameters().Length == values.Length);
-				// The store's balances and the characters are had only through the game's own paths.
-				if (method == null || c is SoomlaHelper || c is CharacterStockController)
+				if (method == null || Guarded(c))
 				{
 					continue;
 				}
@@ -191,12 +190,18 @@ public static class Program
 			return string.Empty;
 		}
 		// As a button set to send a message, which reaches the scripts' private methods too.
-		if (verb == "call" && values.Length == 0 && !components.Any(c => c is SoomlaHelper || c is CharacterStockController))
+		if (verb == "call" && values.Length == 0 && !components.Any(Guarded))
 		{
 			go.SendMessage(member);
 			return string.Empty;
 		}
 		return go.name + " has no " + member + "\n";
+	}
+
+	/// <summary>The store's balances and the characters are had only through the game's own paths, so call leaves these alone.</summary>
+	static bool Guarded(Component c)
+	{
+		return c is SoomlaHelper || c is CharacterStockController;
 	}
 
 	/// <summary>A typed value from text: an object's name for a GameObject or component, else the text converted.</summary>

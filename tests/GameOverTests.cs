@@ -71,7 +71,7 @@ public class GameOverTests : SceneTest
 		Assert.False(coin.gameObject.activeSelf);
 		Assert.Equal("ObstaclePool", coin.transform.parent.name);
 		Assert.Equal(2, GAMEMoneyController.GetCachedMoney(false));
-		Assert.Equal("2", Find("Money").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("2", Label("Money"));
 		Assert.Equal(0, StoreInventory.GetItemBalance("shell_currency"));
 
 		Engine.Pause(true);

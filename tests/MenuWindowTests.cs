@@ -61,7 +61,7 @@ public class MenuWindowTests : SceneTest
 		Assert.True(content.GetChild(3).Find("Price").gameObject.activeSelf);
 		Assert.Contains("PlayChar is not live", Run("tap PlayChar"));
 		Run("tap Buy");
-		Assert.Equal("CHARACTER WIZARD LOCKED!", Find("ErrorText").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("CHARACTER WIZARD LOCKED!", Label("ErrorText"));
 
 		Run("drag Carousel 200 0", "frames 30", "tap DeleteChar");
 		Assert.Equal(0, StoreInventory.GetItemBalance("robotId"));

@@ -82,7 +82,7 @@ namespace UnityEngine
 
 		public static void Collide(GameObject a, GameObject b, Vector2 relativeVelocity = default(Vector2))
 		{
-			if (!Touching(a, b)) return;
+			if (!Touching(ColliderOf(a, false), ColliderOf(b, false))) return;
 			Deliver(a, "OnCollisionEnter2D", new Collision2D(b, relativeVelocity));
 			Deliver(b, "OnCollisionEnter2D", new Collision2D(a, relativeVelocity));
 		}
@@ -90,14 +90,14 @@ namespace UnityEngine
 		public static void Trigger(GameObject a, GameObject b)
 		{
 			Collider2D ca = ColliderOf(a, true), cb = ColliderOf(b, true);
-			if (!Touching(a, b)) return;
+			if (!Touching(ca, cb)) return;
 			Deliver(a, "OnTriggerEnter2D", cb);
 			Deliver(b, "OnTriggerEnter2D", ca);
 		}
 
 		public static void Separate(GameObject a, GameObject b)
 		{
-			if (!Touching(a, b)) return;
+			if (!Touching(ColliderOf(a, false), ColliderOf(b, false))) return;
 			Deliver(a, "OnCollisionExit2D", new Collision2D(b, default(Vector2)));
 			Deliver(b, "OnCollisionExit2D", new Collision2D(a, default(Vector2)));
 		}
@@ -189,9 +189,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>No contact where either collider is disabled (an object with none takes it); pending Starts run first, as they do before the physics step.</summary>
-		private static bool Touching(GameObject a, GameObject b)
+		private static bool Touching(Collider2D ca, Collider2D cb)
 		{
-			Collider2D ca = ColliderOf(a, false), cb = ColliderOf(b, false);
 			if ((ca != null && !ca.enabled) || (cb != null && !cb.enabled)) return false;
 			RunStarts();
 			return true;
