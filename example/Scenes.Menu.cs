@@ -63,10 +63,7 @@ public static partial class Scenes
 		area.backgroundUIItem = drag;
 		area.SendMessageTarget = carousel;
 		area.SendMessageOnSnapMethodName = "OnSnapUpdate";
-		// A leftward drag moves the content on to the next card.
-		area.SwipeVelocityMultiplier = -1;
 		area.minSwipeTime = 0.1f;
-		area.enableScale = false;
 		area.VisibleAreaLength = 10;
 		carousel.AddComponent<GUIScrollControll>();
 

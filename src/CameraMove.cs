@@ -89,7 +89,7 @@ public class CameraMove : MonoBehaviour {
 
 	void ResetPivot(Transform who){
 		// Detaches the camera first so moving the pivot doesn't carry it along.
-		cam.SetParent (cam.root);
+		cam.SetParent (null);
 		me.SetParent (who);
 		me.position = who.position;	
 		cam.SetParent (me);
@@ -99,7 +99,7 @@ public class CameraMove : MonoBehaviour {
 	}
 
 	void ReleasePivot(){
-		cam.SetParent (cam.root);
+		cam.SetParent (null);
 		// The pivot takes the camera's pose, so the view doesn't jump on release.
 		me.position = cam.position;	
 		me.rotation = cam.rotation;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Soomla.Store;
 using System.Collections;
+using System.Text.RegularExpressions;
 
 public class DailyRewardController : MonoBehaviour {
 
@@ -91,10 +92,11 @@ public class DailyRewardController : MonoBehaviour {
 		}
 		
 		string result= www.text;
-		string test1=result[0]+string.Empty;
+		string test1=result.Length > 0 ? result[0]+string.Empty : string.Empty;
 		string test2="<";
-		// A reply starting with '<' counts as a failure and is fetched again on the next frame.
-		if(string.Compare(test1, test2)!=0){
+		// A reply starting with '<', or any other that is not the asked MM/dd/yy-HH:mm (an empty one
+		// from a failed request, a cut one), counts as a failure and is fetched again on the next frame.
+		if(string.Compare(test1, test2)!=0 && Regex.IsMatch(result, @"^\d\d/\d\d/\d\d-\d\d:\d\d")){
 			Vector3 vDate=new Vector3();
 			vDate.x=int.Parse(result[0]+string.Empty+result[1]);
 			vDate.y=int.Parse(result[3]+string.Empty+result[4]);

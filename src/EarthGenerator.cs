@@ -65,7 +65,7 @@ public class EarthGenerator : MonoBehaviour
 	{
 		if(previous != null)
 		{
-			// Each chunk is placed one Spawn distance above the last one in y.
+			// Each chunk is placed one Spawn distance from the last one in y: Spawn is negative, so below it.
 			Vector3 p = new Vector3(0f, this.previous.transform.position.y + limit.Spawn, 0f);
 			this.previous = Instantiate(prefab.Get());
 			this.previous.transform.position = p;

@@ -65,8 +65,8 @@ public class PrizeController : MonoBehaviour
         CSC = FindObjectOfType<CharacterStockController>();
         buttonRedBallBox = buttonRedBall.GetComponent<BoxCollider>();
         UpdateMoney();
-		// Each call adds another listener, so repeated enables register UpdateMoney more than
-		// once.
+		// Removed first, so repeated enables keep UpdateMoney registered once.
+		Messenger.RemoveListener("Soomla:UpdateMoney", UpdateMoney);
 		Messenger.AddListener("Soomla:UpdateMoney", UpdateMoney);
     }
 

@@ -57,7 +57,8 @@ public class ScreenUtil
 		screen.x = point.x;
 		screen.y = point.y;
 
-		point = camera.ScreenToWorldPoint (new Vector3 (screen.x, screen.y, 0));
+		// The top-right pixel gives the world position of the top-right corner.
+		point = camera.ScreenToWorldPoint (new Vector3 (UnityEngine.Screen.width, UnityEngine.Screen.height, 0));
 		// Width and height are absolute values and are never negative.
 		screen.width = Mathf.Abs (point.x);
 		screen.height = Mathf.Abs (point.y);

@@ -362,6 +362,8 @@ public class tk2dUISnapScrollableArea : MonoBehaviour
             // Index must be valid for layoutItems; snapping needs a content container, checked in
             // OnEnable.
             contentLayoutContainer.layoutItems[snappedUILayoutItemIndex].gameObj.transform.localScale = new Vector3(scaleSelected, scaleSelected, scaleSelected);
+            // It is the item that the next snap shrinks.
+            snappedOldUILayoutItemIndex = snappedUILayoutItemIndex;
         }
     }
 
@@ -749,8 +751,8 @@ public class tk2dUISnapScrollableArea : MonoBehaviour
     					    snapBackVelocity = 0.0f;
                             snapScaleVelocity = 0.0f;     // restore the scales once the scale animation stops
                             // currentItem and prevItem are only set in the scaling branch above,
-                            // which also needs scaleSelected != 1.
-                            if (snappedOldUILayoutItemIndex != snappedUILayoutItemIndex && enableScale)
+                            // so this needs scaleSelected != 1 as well.
+                            if (scaleSelected != 1 && snappedOldUILayoutItemIndex != snappedUILayoutItemIndex && enableScale)
                             {
                                 currentItem.gameObj.transform.localScale = new Vector3(scaleSelected, scaleSelected, scaleSelected);
                                 prevItem.gameObj.transform.localScale = new Vector3(1, 1, 1);
@@ -867,9 +869,10 @@ public class tk2dUISnapScrollableArea : MonoBehaviour
         Vector3 pressPos = transform.InverseTransformPoint(CalculateClickWorldPos(backgroundUIItem));
         
         Vector3 delta = pressPos - swipeScrollingPressDownStartLocalPos;
-        // Only the x delta is scaled, so SwipeVelocityMultiplier affects horizontal swipes only; a
-        // value of 0 stops horizontal dragging.
-        delta.x *= SwipeVelocityMultiplier;
+        // Only the x delta is scaled, so SwipeVelocityMultiplier affects horizontal swipes only; x
+        // is negated to match the flipped sign of ContentContainerOffset, so the content follows
+        // the finger as the velocity below does.
+        delta.x *= -SwipeVelocityMultiplier;
 
         float dragMag = 0.0f;
         if (scrollAxes == Axes.XAxis)
@@ -1075,7 +1078,7 @@ public class tk2dUISnapScrollableArea : MonoBehaviour
     // Swipe
     private float swipeCurrVelocity;
     
-    public float SwipeVelocityMultiplier;
+    public float SwipeVelocityMultiplier = 1f;
     public float minSwipeDist = 0.001f;	// the minimum dist percentage that user must drag/swipe before it counts as moving to next/prev item
     public float minSwipeTime;	// the amount of time it takes to make the swipe over
     public bool forceSwipeThreshold;

@@ -40,6 +40,7 @@ public class GameRunTests : SceneTest
 		Assert.Equal(5, quads.Length);
 		Assert.All(quads, q => Assert.InRange(q.position.y, limit.Down - 12f, limit.Up + 3f + 3.6f));
 		Assert.True(Find("Claw").transform.position.y > limit.Up - 1f && Find("Bottom").transform.position.y < limit.Down);
+		Assert.Equal(3.6f + 0.5f, Find("Right").transform.position.x, 3);
 		Assert.Equal(y2 + top, Find("Top").transform.position.y, 3);
 		Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("[error]"));
 	}

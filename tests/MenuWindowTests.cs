@@ -65,6 +65,7 @@ public class MenuWindowTests : SceneTest
 
 		Run("drag Carousel 200 0", "frames 30", "tap DeleteChar");
 		Assert.Equal(0, StoreInventory.GetItemBalance("robotId"));
+		Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("[error]"));
 	}
 
 	[Fact]

@@ -131,11 +131,13 @@ public class PrizeTests : SceneTest, IDisposable
 
 		Engine.MapHost("www.timeapi.org", "127.0.0.1:1");
 		Load("Game", 5);
-		Assert.Equal(DailyRewardController.ConnectType.Connecting, Daily.connectType);
+		Assert.NotEqual(DailyRewardController.ConnectType.Ok, Daily.connectType);
 		Engine.MapHost("www.timeapi.org", server);
-		Restartable.Invoke();
 		Frames(3);
 		Assert.Equal(DailyRewardController.ConnectType.Ok, Daily.connectType);
+		Restartable.Invoke();
+		Frames(1);
+		Assert.Equal(DailyRewardController.ConnectType.NotConnected, Daily.connectType);
 
 		Daily.rewriteLastTime = 300;
 		Frames(1);
