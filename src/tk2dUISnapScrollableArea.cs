@@ -254,15 +254,15 @@ public class tk2dUISnapScrollableArea : MonoBehaviour
     // Measure the content length from the mesh bounds of the content's active descendants.
     public float MeasureContentLength()
     {
-        Vector3 farAway = new Vector3(float.MinValue, float.MinValue, float.MinValue);
-        Vector3 shit = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
-        Vector3[] minMax = new Vector3[] { shit, farAway };
+        Vector3 initialMax = new Vector3(float.MinValue, float.MinValue, float.MinValue);
+        Vector3 initialMin = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+        Vector3[] minMax = new Vector3[] { initialMin, initialMax };
 
         Transform rootTransform = contentContainer.transform;
         GetRendererBoundsInChildren(rootTransform.worldToLocalMatrix, minMax, rootTransform);
 
         // If no mesh was found the sentinels are untouched and the fallback length is used.
-        if (minMax[0] != shit && minMax[1] != farAway)
+        if (minMax[0] != initialMin && minMax[1] != initialMax)
         {
             // The container origin is always included, so content sitting entirely on one side of
             // 0 still measures from 0.
@@ -732,14 +732,14 @@ public class tk2dUISnapScrollableArea : MonoBehaviour
 					    if (scaleSelected != 1 && snappedOldUILayoutItemIndex != snappedUILayoutItemIndex && enableScale)
                         {
                             currentItem = contentLayoutContainer.layoutItems[snappedUILayoutItemIndex];
-							float a = Mathf.SmoothDamp(currentItem.gameObj.transform.localScale.x, scaleSelected, ref snapScaleVelocity, minSwipeTime, float.PositiveInfinity, tk2dUITime.deltaTime);
-							currentItem.gameObj.transform.localScale = new Vector3(a, a, a);
+							float currentScale = Mathf.SmoothDamp(currentItem.gameObj.transform.localScale.x, scaleSelected, ref snapScaleVelocity, minSwipeTime, float.PositiveInfinity, tk2dUITime.deltaTime);
+							currentItem.gameObj.transform.localScale = new Vector3(currentScale, currentScale, currentScale);
 
                             prevItem = contentLayoutContainer.layoutItems[snappedOldUILayoutItemIndex];
 							// The previous item shrinks by the same amount the selected item
-							// grows, so with scaleSelected 1.2 and a = 1.1 the previous item is at
+							// grows, so with scaleSelected 1.2 and currentScale = 1.1 the previous item is at
 							// 1.1; both meet at their end values together.
-							prevItem.gameObj.transform.localScale = new Vector3(scaleSelected - (a-1), scaleSelected - (a-1), scaleSelected - (a-1));
+							prevItem.gameObj.transform.localScale = new Vector3(scaleSelected - (currentScale-1), scaleSelected - (currentScale-1), scaleSelected - (currentScale-1));
                         }
     				    
                         // The snap ends when speed drops below visibleAreaLength * minSwipeDist,
