@@ -6,10 +6,10 @@ public class AdManager {
 public static void ShowRewardedVideo(bool _forceBreak = false)
     {
         UnityAd unity = new UnityAd();
-        bool s = unity.ShowRewardedVideoIfAvailable();
+        bool shown = unity.ShowRewardedVideoIfAvailable();
         // The error shows when no ad was ready, and always when _forceBreak is set, even if an ad
         // started.
-        if(!s || _forceBreak)
+        if(!shown || _forceBreak)
         {
             GUIErrorMessage.ShowMessage(ScriptLocalization.Get("%error_check_internet%"), " ");
         }

@@ -24,10 +24,10 @@ public class AnimationAmperage : MonoBehaviour
 		// Pause is called again in Complete, so the two calls bracket the scene.
 		MainController.Pause();
 
-		Bubble icon = FindObjectOfType<Bubble>();
-		if(icon != null)
+		Bubble bubble = FindObjectOfType<Bubble>();
+		if(bubble != null)
 		{
-			icon.gameObject.SetActive(false);
+			bubble.gameObject.SetActive(false);
 		}
 		RemoveRagDoll(player);
 
@@ -35,9 +35,9 @@ public class AnimationAmperage : MonoBehaviour
 		this.amperage.transform.eulerAngles = player.transform.eulerAngles;
 		this.symbol.transform.position = this.amperage.transform.position;
 		
-		tk2dSprite symbol = this.symbol.GetComponent<tk2dSprite>();
+		tk2dSprite symbolSprite = this.symbol.GetComponent<tk2dSprite>();
 		// The symbol starts fully transparent so the tween below can fade it in.
-		symbol.color = new Color(1f, 1f, 1f, 0.0f);
+		symbolSprite.color = new Color(1f, 1f, 1f, 0.0f);
 
 		this.player.enabled = false;
 		this.player.gameObject.SetActive(false);
@@ -47,7 +47,7 @@ public class AnimationAmperage : MonoBehaviour
 		scene.append(Go.to(player, 1f, new GoTweenConfig()))
 		.append(new GoTweenFlow()
 		        .insert(0f, Go.to(this.amperage.GetComponent<tk2dSprite>(), 0.25f, new GoTweenConfig().colorProp("color", new Color(1f, 1f, 1f, 0.0f))))
-		        .insert(0.0f, Go.to(symbol, 0.2f, new GoTweenConfig().colorProp("color", new Color(1f, 1f, 1f, 1f))))
+		        .insert(0.0f, Go.to(symbolSprite, 0.2f, new GoTweenConfig().colorProp("color", new Color(1f, 1f, 1f, 1f))))
 		        .insert(0.9f, Go.to(this.symbol, 0.1f, new GoTweenConfig().onComplete(Complete))));
 		scene.autoRemoveOnComplete = true;
 		scene.restart();

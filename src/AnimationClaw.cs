@@ -51,27 +51,27 @@ public class AnimationClaw : MonoBehaviour
 		this.icon.transform.eulerAngles = player.transform.eulerAngles;
 
 		// The target sits 3.5 units below the icon: 2 from the offset plus 1.5 more.
-		Vector3 p = this.icon.transform.position + new Vector3(0f, -2f, 0f);
-		p.y -= 1.5f; // cura
+		Vector3 clawTarget = this.icon.transform.position + new Vector3(0f, -2f, 0f);
+		clawTarget.y -= 1.5f; // cura
 
 		this.scene
-		    .append(Go.to(this.claw.transform, 0.5f, new GoTweenConfig().position(p).setEaseType(GoEaseType.Linear).onComplete(Close)))
+		    .append(Go.to(this.claw.transform, 0.5f, new GoTweenConfig().position(clawTarget).setEaseType(GoEaseType.Linear).onComplete(Close)))
 		    .appendDelay(0.5f);
 	}
 	
 	void GoUp()
 	{
-		Vector3 p1 = this.icon.transform.position;
+		Vector3 clawTarget = this.icon.transform.position;
 		// The claw rises 2.5 while the icon rises 4, both over 2 seconds with the same easing.
-		p1.y += 2.5f;
+		clawTarget.y += 2.5f;
 		
-		Vector3 p2 = this.icon.transform.position;
-		p2.y += 4f;
+		Vector3 iconTarget = this.icon.transform.position;
+		iconTarget.y += 4f;
 		
 		this.scene
 		    .append(new GoTweenFlow()
-              .insert(0.0f, Go.to(this.claw.transform, 2f, new GoTweenConfig().position(p1).setEaseType(GoEaseType.ExpoIn)))
-		        .insert(0.0f, Go.to(this.icon.transform, 2f, new GoTweenConfig().position(p2).setEaseType(GoEaseType.ExpoIn))));
+              .insert(0.0f, Go.to(this.claw.transform, 2f, new GoTweenConfig().position(clawTarget).setEaseType(GoEaseType.ExpoIn)))
+		        .insert(0.0f, Go.to(this.icon.transform, 2f, new GoTweenConfig().position(iconTarget).setEaseType(GoEaseType.ExpoIn))));
 	}
 
 	/// <summary>

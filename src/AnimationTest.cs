@@ -19,7 +19,7 @@ public class AnimationTest : MonoBehaviour {
 
 	public void PlayGhost(PlayerController player, DynamicObstacle obstacle){
 		this.player = player;
-		// Needs a PlayerBody child on the player, otherwise head is null and head.gameObject
+		// Needs a PlayerBody child on the player, otherwise body is null and body.gameObject
 		// throws.
 		RemoveRagDoll(player);
 		PlayerIcon ghost = Instantiate(player.icon);
@@ -124,7 +124,7 @@ public class AnimationTest : MonoBehaviour {
 		return mySkeleton;
 	}
 	void RemoveRagDoll(PlayerController player){
-		PlayerBody head = player.GetComponentInChildren<PlayerBody>();
-		Destroy(head.gameObject);
+		PlayerBody body = player.GetComponentInChildren<PlayerBody>();
+		Destroy(body.gameObject);
 	}
 }

@@ -79,12 +79,12 @@ public class BackgroundController : MonoBehaviour
 	
 	public void Refresh(float deltaTime)
 	{
-		Transform t = this.cachedTransform.GetChild(0);
+		Transform top = this.cachedTransform.GetChild(0);
 		// The top quad is recycled once it has passed 3 units (times the multiplier) above the
 		// upper limit.
-		if(t.position.y > this.limit.Up + 3f * this.limit.Multiplier)
+		if(top.position.y > this.limit.Up + 3f * this.limit.Multiplier)
 		{
-			this.Move(t);
+			this.Move(top);
 		}
 	}
 	
@@ -119,7 +119,7 @@ public class BackgroundController : MonoBehaviour
 
 	private void Add()
 	{
-		GameObject child = GameObject.Instantiate(this.prefabQuad) as GameObject;
+		GameObject child = GameObject.Instantiate(this.prefabQuad);
 		child.name = "Background 0" + this.cachedTransform.childCount;
 		this.Move(child.transform);
 	}
