@@ -21,7 +21,7 @@ public class FreeMoneyController : MonoBehaviour
 
 	GameObject AddButton(Transform parent, string icon, string descriptionLocalizationKey, System.Action callback, int reward)
 	{
-		var go = (GameObject)Instantiate(prefabButton);
+		var go = Instantiate(prefabButton);
 		go.name = descriptionLocalizationKey;
 		go.transform.Find("Icon").GetComponent<tk2dSprite>().SetSprite(icon);
 		go.transform.Find("Description").GetComponent<tk2dTextMesh>().text = ScriptLocalization.Get(descriptionLocalizationKey).ToUpper();

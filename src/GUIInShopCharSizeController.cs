@@ -25,7 +25,6 @@ public class GUIInShopCharSizeController : MonoBehaviour
 		 
 		SoomlaHelper.UpdateMoney();
 		sprite = GetComponent<tk2dSprite>();
-		CharacterStockController csc = FindObjectOfType<CharacterStockController>();
 
 		me = transform;
 		sprite.scale = new Vector3(maxSpriteSize, maxSpriteSize, 1f);

@@ -65,7 +65,7 @@ public class GooglePlayManager : MonoBehaviour {
         if (IsAuthorized)
         {
             // Progress is a percentage; 100 completes the achievement.
-            Social.ReportProgress(achievement_id, (double)value, _ => {});
+            Social.ReportProgress(achievement_id, value, _ => {});
         }
     }
 

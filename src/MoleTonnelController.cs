@@ -14,7 +14,7 @@ public class MoleTonnelController : MonoBehaviour {
 	private void Awake() {
 		tonnels = new GameObject[count];
 		for (int i = 0; i < count; i++) {
-			GameObject tonnel = (GameObject)GameObject.Instantiate(sample);
+			GameObject tonnel = GameObject.Instantiate(sample);
 			tonnel.SetActive(false);
 			tonnels[i] = tonnel;
 		}

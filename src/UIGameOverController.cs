@@ -60,7 +60,7 @@ public class UIGameOverController : MonoBehaviour
 
         textScore.text = score.ToString();
         // The best score is stored as an item balance, so raising it means giving the difference.
-        best = (ObscuredInt) StoreInventory.GetItemBalance("bestscore");
+        best = StoreInventory.GetItemBalance("bestscore");
         if (best < score)
         {
             // Example: best 120 and score 150 gives 30, which brings the balance to 150.

@@ -46,9 +46,9 @@ public class UINotification : MonoBehaviour
     {
         time -= Time.deltaTime;
         // Shown as hh:mm:ss, so 9000 seconds reads 02:30:00.
-        timer.text = ZeroLead((int)(time / (60 * 60))).ToString()
-            + ":" + ZeroLead((int)(time % (60 * 60)) / 60).ToString()
-            + ":" + ZeroLead((int)(time % 60)).ToString();
+        timer.text = ZeroLead((int)(time / (60 * 60)))
+            + ":" + ZeroLead((int)(time % (60 * 60)) / 60)
+            + ":" + ZeroLead((int)(time % 60));
     }
 
     private string ZeroLead(int value)
