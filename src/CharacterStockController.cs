@@ -72,9 +72,9 @@ public class CharacterStockController : MonoBehaviour {
 		SelectChar(id, true);
 	}
 
-	public void SelectChar(int id, bool blayaBydy = false){
-		// blayaBydy skips the ownership check. WinChar always passes true.
-		if (StoreInventory.GetItemBalance (chars [id].id) != 0 || blayaBydy) {
+	public void SelectChar(int id, bool force = false){
+		// force skips the ownership check. WinChar always passes true.
+		if (StoreInventory.GetItemBalance (chars [id].id) != 0 || force) {
 			if(FindObjectsOfType<Restartable>().Length>0){
 				Restartable.Block();
 			}
@@ -98,11 +98,11 @@ public class CharacterStockController : MonoBehaviour {
 		if (eq == null) {
 			return "error";
 		}
-		string _rez = eq.ItemId;
-		if(_rez==null){
+		string itemId = eq.ItemId;
+		if(itemId==null){
 			return "error";
 		}
-		return _rez;
+		return itemId;
 	}
 
 	public static string GetCurrentChar() {

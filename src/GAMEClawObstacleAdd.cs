@@ -5,8 +5,8 @@ public class GAMEClawObstacleAdd : MonoBehaviour {
 
     void Start () {
         // Needs a DeathClawObstacle in the scene when this starts.
-        var GO = FindObjectOfType<DeathClawObstacle> ().transform.gameObject;
-        var SFX = GO.AddComponent<GAMESfxPlayer> ();
-        SFX.clip = clip;
+        var claw = FindObjectOfType<DeathClawObstacle> ().transform.gameObject;
+        var sfxPlayer = claw.AddComponent<GAMESfxPlayer> ();
+        sfxPlayer.clip = clip;
     }
 }

@@ -10,7 +10,7 @@ public class GAMESfxMultiPlayer : MonoBehaviour {
 
     public void Play (float vol = 1) {
         // Integer Range excludes the upper bound; clips needs at least one entry.
-        var RANDOMIZER = Random.Range (0, clips.Length);
-        sfx.Play (clips[RANDOMIZER], vol);
+        var index = Random.Range (0, clips.Length);
+        sfx.Play (clips[index], vol);
     }
 }

@@ -74,12 +74,12 @@ public class GUIWheelOfFortune : MonoBehaviour {
 				GameObject prize = null;
 				switch (prizes[i]) {
 				case PrizeType.Jackpot:
-					prize = (GameObject)GameObject.Instantiate(prefabJackpot);
+					prize = GameObject.Instantiate(prefabJackpot);
 					break;
 				case PrizeType.Money100:
 				case PrizeType.Money75:
 				case PrizeType.Money50:
-					prize = (GameObject)GameObject.Instantiate(prefabMoney);					
+					prize = GameObject.Instantiate(prefabMoney);					
 					// Money75 becomes "+75".
 					prize.transform.FindChild("Text").GetComponent<tk2dTextMesh>().text =  "+" + prizes[i].ToString().Replace("Money", string.Empty);
 					break;
@@ -141,10 +141,10 @@ public class GUIWheelOfFortune : MonoBehaviour {
 		// Speed is power / 100 degrees per second and drops by stopSpeed each second, so the total
 		// turn is about power² / (200 × stopSpeed): 23000 with stopSpeed 10000 gives about 264.5°.
 		while (power > 0) {
-			float delta = Mathf.Repeat(Time.deltaTime * power * 0.01f + tWheel.eulerAngles.z, 360f);
+			float angle = Mathf.Repeat(Time.deltaTime * power * 0.01f + tWheel.eulerAngles.z, 360f);
 			// A power of 10000 plays at normal pitch.
 			sound.pitch = power * 0.0001f;
-			tWheel.eulerAngles = new Vector3(0, 0, delta);
+			tWheel.eulerAngles = new Vector3(0, 0, angle);
 			power -= Time.deltaTime * stopSpeed;
 			yield return new WaitForEndOfFrame();
 		}

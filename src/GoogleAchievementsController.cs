@@ -89,7 +89,7 @@ public class GoogleAchievementsController : MonoBehaviour
     }
 
 
-    public static void AddAchievement(string achievement_id,int percent)
+    public static void AddAchievement(string achievement_id,int steps)
     {
         
 
@@ -97,8 +97,8 @@ public class GoogleAchievementsController : MonoBehaviour
         {
             // The amount is added as steps to an incremental achievement's stored progress. It is
             // not set as a percentage.
-            PlayGamesPlatform.Instance.IncrementAchievement(achievement_id, percent, (bool success) => {
-                GUIErrorMessage.ShowMessage(achievement_id+": "+percent.ToString()+" ("+success.ToString()+")", "", "");
+            PlayGamesPlatform.Instance.IncrementAchievement(achievement_id, steps, (bool success) => {
+                GUIErrorMessage.ShowMessage(achievement_id+": "+steps.ToString()+" ("+success.ToString()+")", "", "");
             });
         }
         else

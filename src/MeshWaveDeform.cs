@@ -61,7 +61,7 @@ public class MeshWaveDeform : MonoBehaviour {
             shifts[element].x = Random.Range(-dim, dim);
             shifts[element].y = Random.Range(0.0f, initialVal.timeShift);
             // Only pole vertices get shifts; the 0.01 floor keeps the period, a divisor in
-            // MorphColor, above zero.
+            // AnimateShift, above zero.
             shifts[element].z = Random.Range(0.01f, initialVal.period);
             shifts[element].w = Random.Range(0.01f, initialVal.amplitude);
             poles[i] = element;
@@ -127,7 +127,7 @@ public class MeshWaveDeform : MonoBehaviour {
 			// Maps x and z from -5..5 onto 1..0.
 			uv2[v] = new Vector2((verticles[v].x * -1)+5,(verticles[v].z * -1)+5)/10;
 
-            MorphColor(v);
+            AnimateShift(v);
 		}
 		mesh.vertices = verticles;
 		mesh.uv2 = uv2;
@@ -157,7 +157,7 @@ public class MeshWaveDeform : MonoBehaviour {
 			uv[v] -= (uv[v]-uv2[v]) * Time.deltaTime * 2;
 			
 			
-			MorphColor(v);
+			AnimateShift(v);
 			
 		}
 		// Only uv is written back in this mode.
@@ -171,7 +171,7 @@ public class MeshWaveDeform : MonoBehaviour {
 		return (_A.x-_B.x) * (_A.x-_B.x) + (_A.y-_B.y) * (_A.y-_B.y);
 	}
 
-	private void MorphColor(int v)
+	private void AnimateShift(int v)
 	{
         if (shifts[v].x != 0)
         {

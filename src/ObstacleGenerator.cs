@@ -76,13 +76,13 @@ public class ObstacleGenerator: MonoBehaviour {
 	private void Awake() {
 		filters  = GetComponents<ObstacleGeneratorFilter>();
 		limit = LimitBlock.GetInstance();
-		ObstacleRoot finder = GameObject.FindObjectOfType<ObstacleRoot>();
-		if (finder == null) {
-			GameObject found = new GameObject();
-			finder = found.AddComponent<ObstacleRoot>();
-			found.name = "Obstacle Root";
+		ObstacleRoot obstacleRoot = GameObject.FindObjectOfType<ObstacleRoot>();
+		if (obstacleRoot == null) {
+			GameObject rootObject = new GameObject();
+			obstacleRoot = rootObject.AddComponent<ObstacleRoot>();
+			rootObject.name = "Obstacle Root";
 		}
-		root = finder.transform;
+		root = obstacleRoot.transform;
 		ObstaclePool pooler = GameObject.FindObjectOfType<ObstaclePool>();
 		if (pooler == null) {
 			pooler = new GameObject { name = "Obstacle Pool" }.AddComponent<ObstaclePool>();
@@ -95,7 +95,7 @@ public class ObstacleGenerator: MonoBehaviour {
 		foreach (ObstacleGeneratorPrefab item in chances) {
 			item.pool = new DynamicObstacle[item.count];
 			for (int i = 0; i < item.count; i++) {
-				DynamicObstacle instance = (DynamicObstacle)Instantiate(item.obstacle);
+				DynamicObstacle instance = Instantiate(item.obstacle);
 				instance.gameObject.SetActive(false);
 				// Type name plus instance ID keeps pooled copies distinguishable.
 				instance.name = instance.GetType().Name + ":" + instance.GetInstanceID();			

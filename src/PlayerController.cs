@@ -81,8 +81,8 @@ public class PlayerController : MonoBehaviour {
 		bubble.gameObject.SetActive(true);
 	}
 
-	public void SetBody(PlayerBody id, int order = -1) {
-		PlayerBody body = (PlayerBody)Instantiate(id);
+	public void SetBody(PlayerBody prefab, int order = -1) {
+		PlayerBody body = Instantiate(prefab);
 		body.transform.parent = transform;
 		body.transform.localPosition = new Vector3();
 		body.transform.eulerAngles = Vector3.zero;

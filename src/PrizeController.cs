@@ -234,18 +234,18 @@ public class PrizeController : MonoBehaviour
 
     private Transform SetPrefab()
     {
-		Transform obj = Instantiate(CSC.chars[ownedChar].animatedPrefub).transform;
-		obj.SetParent(icon);
+		Transform charAnimation = Instantiate(CSC.chars[ownedChar].animatedPrefub).transform;
+		charAnimation.SetParent(icon);
         
 		// назначим слой на иконку
-		obj.gameObject.layer = 5;
-		for(int i = 0; i < obj.childCount; i++)
-            obj.GetChild(i).gameObject.layer = 5;
+		charAnimation.gameObject.layer = 5;
+		for(int i = 0; i < charAnimation.childCount; i++)
+            charAnimation.GetChild(i).gameObject.layer = 5;
 		
-		obj.localPosition = Vector3.zero;
-		obj.localScale = Vector3.one;
-		obj.name = "Animation";
-		return obj;
+		charAnimation.localPosition = Vector3.zero;
+		charAnimation.localScale = Vector3.one;
+		charAnimation.name = "Animation";
+		return charAnimation;
     }
     
     public void PlayThisChar()

@@ -61,8 +61,8 @@ public class RateUsController : MonoBehaviour
         // Assumes exactly five sprites; the first `stars` of them get the on sprite.
         for (int i = 0; i < 5; i++)
         {
-            int a = (int) ((i < stars) ? starOn : starOff);
-            sprites[i].SetSprite(a);
+            int spriteId = (i < stars) ? starOn : starOff;
+            sprites[i].SetSprite(spriteId);
         }
 
         if(stars == 5)
@@ -73,9 +73,9 @@ public class RateUsController : MonoBehaviour
         {
             if (useMail)
             {
-                string email1 = EscapeURLForEmail(email);
-                string subject1 = EscapeURLForEmail(subject);
-                Application.OpenURL("mailto:" + email1 + "?subject=" + subject1);
+                string escapedEmail = EscapeURLForEmail(email);
+                string escapedSubject = EscapeURLForEmail(subject);
+                Application.OpenURL("mailto:" + escapedEmail + "?subject=" + escapedSubject);
             }
         }
     }

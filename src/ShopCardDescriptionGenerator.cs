@@ -14,8 +14,8 @@ public class ShopCardDescriptionGenerator : MonoBehaviour
         _input = ScriptLocalization.Get("%char_" + _input + "%");
         // The localized text must hold "name:description"; the second text mesh found receives the
         // name.
-        var stringarray = _input.Split(":"[0]);
-        _name.text = stringarray[0].ToUpper();
-        _descrition.text = stringarray[1].ToUpper();
+        var parts = _input.Split(":"[0]);
+        _name.text = parts[0].ToUpper();
+        _descrition.text = parts[1].ToUpper();
     }
 }

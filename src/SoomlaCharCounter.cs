@@ -7,10 +7,10 @@ public class SoomlaCharCounter : MonoBehaviour
     {
         SoomlaHelper.UpdateMoney(0);
         int allChars = 0;
-        CharacterStockController ch = GameObject.FindObjectOfType<CharacterStockController>();
-        foreach (Character energy in ch.chars)
+        CharacterStockController stock = GameObject.FindObjectOfType<CharacterStockController>();
+        foreach (Character character in stock.chars)
         {
-            allChars += StoreInventory.GetItemBalance(energy.id);
+            allChars += StoreInventory.GetItemBalance(character.id);
         }
         Debug.Log("All chars: " + allChars);
         int currentChars = StoreInventory.GetItemBalance("chars_count");

@@ -24,8 +24,7 @@ public class SoomlaHelper: MonoBehaviour
 			// The store must be initialized before any StoreInventory call below, so the first
 			// call to UpdateMoney triggers it.
 			new SoomlaStoreHandler();
-			WaterfallAssets StoreInfo = new WaterfallAssets();
-			SoomlaStore.Initialize(StoreInfo);
+			SoomlaStore.Initialize(new WaterfallAssets());
 		}
 		
 		/* just caching calc */
@@ -34,12 +33,12 @@ public class SoomlaHelper: MonoBehaviour
 			// The cached path only accumulates the delta and reports balance plus cache. No
 			// inventory item is given.
 			GAMEMoneyController.AddCachedMoney(delta);
-			return (int)GAMEMoneyController.GetMyMoney() + (int)GAMEMoneyController.GetCachedMoney(false);
+			return GAMEMoneyController.GetMyMoney() + GAMEMoneyController.GetCachedMoney(false);
 		}
 		else 
 		{
 			/* get current money from Game Master with caching */
-			int addMoney = delta + (int)GAMEMoneyController.GetCachedMoney(true);
+			int addMoney = delta + GAMEMoneyController.GetCachedMoney(true);
 			// Flushes the whole cache together with delta, so the achievement and the inventory
 			// get the same amount.
 			GooglePlayManager.AddCatched("achievement_money_collect", addMoney);
@@ -62,11 +61,11 @@ public class SoomlaHelper: MonoBehaviour
 
 	void Start()
 	{
-		Messenger.AddListener("Soomla:UpdateMoney", DoNothing);
-		Messenger.AddListener("Soomla:GoodEquipped", DoNothing);
+		Messenger.AddListener("Soomla:UpdateMoney", UnblockRestart);
+		Messenger.AddListener("Soomla:GoodEquipped", UnblockRestart);
 	}
 
-	void DoNothing()
+	void UnblockRestart()
 	{
 		Restartable.Unblock();
 	}

@@ -77,10 +77,10 @@ public class Updatable : MonoBehaviour
     /// </summary>
     public static List<UpdatableMethod> All(bool disable)
     {
-        Updatable[] componentsH = (Updatable[])GameObject.FindObjectsOfType(typeof(Updatable));
+        Updatable[] updatables = (Updatable[])GameObject.FindObjectsOfType(typeof(Updatable));
 
         List<UpdatableMethod> result = new List<UpdatableMethod>();
-        foreach (Updatable item in componentsH)
+        foreach (Updatable item in updatables)
         {
             result.AddRange(item.Components);
             item.enabled = !disable;
@@ -101,9 +101,9 @@ public class Updatable : MonoBehaviour
         component.method.Invoke(component.component, new object[] { deltaTime });
     }
 
-    public static void Call(UpdatableMethod component, object[] deltaTime)
+    public static void Call(UpdatableMethod component, object[] args)
     {
-        component.method.Invoke(component.component, deltaTime);
+        component.method.Invoke(component.component, args);
     }
 }
 

@@ -23,13 +23,13 @@ public class WallController : MonoBehaviour
 
     private GameObject Create(string name, Vector3 position, Vector3 scale)
     {
-        GameObject obj = new GameObject();
-        obj.name = name;
-        obj.AddComponent<BoxCollider2D>();
-        obj.transform.SetParent(this.transform);
-        obj.transform.position = position;
-        obj.transform.localScale = scale;
+        GameObject wall = new GameObject();
+        wall.name = name;
+        wall.AddComponent<BoxCollider2D>();
+        wall.transform.SetParent(this.transform);
+        wall.transform.position = position;
+        wall.transform.localScale = scale;
 
-        return obj;
+        return wall;
     }
 }

@@ -30,7 +30,7 @@ public class WormObstacle : DynamicObstacle {
 		// While restart is true, wrapping repositions the worm. DeadSeq clears it, so the next
 		// wrap removes the worm.
 		restart = true;
-		FromTheFrontToTheMiddleToTheBackToTheEnd();
+		Wrap();
 	}
 
 	protected override void OnUpdate() {
@@ -40,11 +40,11 @@ public class WormObstacle : DynamicObstacle {
 		me.Translate(new Vector3(speed, 0, 0) * Time.deltaTime);
 		distance -= Mathf.Abs(speed * Time.deltaTime);
 		if (distance < -2) {
-			FromTheFrontToTheMiddleToTheBackToTheEnd();
+			Wrap();
 		}
 	}	
 	
-	private void FromTheFrontToTheMiddleToTheBackToTheEnd() {		
+	private void Wrap() {		
 		if (!restart) {
 			Remove();
 		}
