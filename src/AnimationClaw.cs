@@ -82,14 +82,14 @@ public class AnimationClaw : MonoBehaviour
 	{
 		InGameMenuController.Show("UIGameOver");
 
-		UIGameOverController ingame = FindObjectOfType<UIGameOverController> ();
+		UIGameOverController gameOver = FindObjectOfType<UIGameOverController> ();
 		// The menu starts 2.5 screen widths to the right and slides to the origin with the claw.
-		ingame.transform.position = new Vector3(ScreenUtil.X * 2.5f, 0f, 0f);
+		gameOver.transform.position = new Vector3(ScreenUtil.X * 2.5f, 0f, 0f);
 
 		this.scene
 		    .append(new GoTweenFlow()
                .insert(0.0f, Go.to(this.claw.transform, 1f, new GoTweenConfig().position(new Vector3(-2f, 0.1f, 0.0f)).setEaseType(GoEaseType.ExpoOut)))
-		        .insert(0.0f, Go.to(ingame.transform, 1f, new GoTweenConfig().position(Vector3.zero).setEaseType(GoEaseType.ExpoOut).onComplete(Open))));
+		        .insert(0.0f, Go.to(gameOver.transform, 1f, new GoTweenConfig().position(Vector3.zero).setEaseType(GoEaseType.ExpoOut).onComplete(Open))));
 		
 		this.scene
 		    .appendDelay(0.25f)

@@ -101,7 +101,7 @@ public class AnimationTest : MonoBehaviour {
 		player.gameObject.SetActive(false);
 	}
 
-	void HideMyAss(AbstractGoTween tween){
+	void HideIcon(AbstractGoTween tween){
 		FindObjectOfType<PlayerIcon>().gameObject.SetActive(false);
 	}
 

@@ -129,7 +129,7 @@ public class GUIWheelOfFortune : MonoBehaviour {
 		float power = 0;
         // A count of 2 comes only from the first daily reward, which always spins with power
         // 23000.
-        if (StoreInventory.GetItemBalance("number_of_daily") == 2)
+        if (StoreInventory.GetItemBalance("number_of_daily") == DailyRewardController.use10m)
         {
             power = 23000;
         }

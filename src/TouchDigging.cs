@@ -34,7 +34,7 @@ public class TouchDigging : MonoBehaviour
 	
 	public void Explode(Vector3 position, Texture2D texture, Vector2 size)
 	{
-		D2D_Destructible.StampAll((Vector2) position, size, 0f, texture, hardness, (int)layers);
+		D2D_Destructible.StampAll(position, size, 0f, texture, hardness, layers);
 	}
 
     public void Refresh(float deltaTime)

@@ -22,8 +22,7 @@ public class WormObstacle : DynamicObstacle {
 		base.Reset();
 		me = transform;
 		face = transform.GetChild(0).GetComponent<tk2dSprite>();
-		int rand = Random.Range(0, faces.Length);
-		face.SetSprite(faces[rand]);
+		face.SetSprite(faces[Random.Range(0, faces.Length)]);
 		side = Mathf.Sign(Random.Range(-1f, 1f));
 		speed = seed * side;
 		distanceLength = ScreenUtil.Width;
