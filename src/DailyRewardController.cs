@@ -92,10 +92,9 @@ public class DailyRewardController : MonoBehaviour {
 		}
 		
 		string result= www.text;
-		string firstChar=result.Length > 0 ? result[0]+string.Empty : string.Empty;
 		// A reply starting with '<', or any other that is not the asked MM/dd/yy-HH:mm (an empty one
 		// from a failed request, a cut one), counts as a failure and is fetched again on the next frame.
-		if(string.Compare(firstChar, "<")!=0 && Regex.IsMatch(result, @"^\d\d/\d\d/\d\d-\d\d:\d\d")){
+		if(Regex.IsMatch(result, @"^\d\d/\d\d/\d\d-\d\d:\d\d")){
 			Vector3 vDate=new Vector3();
 			vDate.x=int.Parse(result[0]+string.Empty+result[1]);
 			vDate.y=int.Parse(result[3]+string.Empty+result[4]);
